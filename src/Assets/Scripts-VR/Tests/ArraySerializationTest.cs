@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArraySerializationTest : MonoBehaviour
+{
+    public Array2D<GameObject> yay;
+}

@@ -1,0 +1,6 @@
+public interface IJoystickControllable
+{
+    void Control(JoystickState state);
+    void OnJoystickUp();
+    void OnJoystickDown();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MissionSeparatorUI : MonoBehaviour
+{
+    public RectTransform rectTransform;
+
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+using VR.Events;
+
+
+public class VehicleGarageSpawnArea : MonoBehaviour
+{
+    //======Variables==========
+    public Transform target;
+    Vehicle vehicle;
+
+    public Vehicle VehicleInArea { get { return vehicle; } set { vehicle = value; } }
+
+    //======Events=============
+    public GarageSpawnAreaEvent OnVehicleEnterGarageArea;
+    public GarageSpawnAreaEvent OnVehicleLeaveGarageArea;
+    
+    //====Trigger events===========
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.isTrigger)
+        {
+            return;
+        }
+        
+        if (col.attachedRigidbody == null)
+        {
+            return;
+        }
+        
+
+        Vehicle vehicle = col.attachedRigidbody.gameObject.GetComponent<Vehicle>();
+        if (vehicle == null)
+        {
+            return;
+        }
+        this.vehicle = vehicle;
+        OnVehicleEnterGarageArea.SafeInvoke(new VehicleGarageSpawnAreaEventInfo(this, vehicle));
+    }
+
+    void OnTriggerExit(Collider col)
+    {
+        if (col.isTrigger)
+        {
+            return;
+        }
+        
+        if (col.attachedRigidbody == null)
+        {
+            return;
+        }
+
+        Vehicle vehicle = col.attachedRigidbody.gameObject.GetComponent<Vehicle>();
+        if (vehicle == null)
+        {
+            return;
+        }
+        OnVehicleLeaveGarageArea.SafeInvoke(new VehicleGarageSpawnAreaEventInfo(this, vehicle));
+        if (vehicle == this.vehicle)
+        {
+            this.vehicle = null;
+        }
+    }
+
+    void Spawn(GameVehicle gv)
+    {
+    }
+    void Despawn()
+    {
+    }
+   
+
+    VR_GameSystem gs;
+}
+public class VehicleGarageSpawnAreaEventInfo
+{
+    public VehicleGarageSpawnArea spawnArea = null;
+    public Vehicle vehicle = null;
+
+    public VehicleGarageSpawnAreaEventInfo(VehicleGarageSpawnArea _spawnArea, Vehicle _vehicle)
+    {
+        spawnArea = _spawnArea;
+        vehicle = _vehicle;
+    }
+}

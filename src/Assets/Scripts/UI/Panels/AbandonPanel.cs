@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AbandonPanel : MonoBehaviour
+{
+    public void AbandonMission()
+    {
+        VR_GameSystem.Inst.levelLoader.EndLevel();
+    }
+}

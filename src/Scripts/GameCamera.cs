@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameCamera : MonoBehaviour
+{
+	void OnEnable ()
+	{
+	}
+
+	void OnDisable ()
+	{
+	}
+}

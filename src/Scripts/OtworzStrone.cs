@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class OtworzStrone : MonoBehaviour {
+
+	public string adres;
+
+	public void OtworzStroneWWW()
+	{
+		Application.OpenURL(adres);
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+using VR.Events;
+
+public class VehicleHook : MonoBehaviour {
+
+	public VehicleHook()
+	{
+
+	}
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AndroidAvoidSleeping : MonoBehaviour {
+
+	void Start()
+	{
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+	}
+
+}

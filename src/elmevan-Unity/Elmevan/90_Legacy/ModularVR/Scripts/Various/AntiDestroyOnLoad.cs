@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AntiDestroyOnLoad : MonoBehaviour {
+
+	void Awake()
+	{
+		DontDestroyOnLoad (transform.gameObject);
+	}
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CollidersRenderer : MonoBehaviour {
+
+	private void ReloadColliders()
+	{
+	}
+
+}

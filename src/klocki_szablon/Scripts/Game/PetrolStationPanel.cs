@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The Petrol station panel script.
+/// </summary>
+public class PetrolStationPanel : MonoBehaviour {
+
+	public Button refuelButton;
+
+	public Text costText;
+
+	public int refuelCostPerUnit = 10;
+
+	VR_GameSystem gs;
+
+	public AudioClip refuelSound;
+
+	public AudioClip notEnoughCashSound;
+
+	public GameObject languageSystem;
+
+
+	private void OnEnable()
+	{
+		if(gs == null)
+			gs = VR_GameSystem.Inst;
+		int refuelamount = (int)(gs.stats.MaxFuel - gs.stats.Fuel);
+		costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) + " " + (refuelCostPerUnit*refuelamount) + "$";
+		refuelButton.onClick.AddListener(Refuel);
+	}
+
+	private void OnDisable()
+	{
+		refuelButton.onClick.RemoveListener(Refuel);
+	}
+
+	/// <summary>
+	/// Does the refuel.
+	/// </summary>
+	public void Refuel()
+	{
+		int refuelamount = (int)(gs.stats.MaxFuel - gs.stats.Fuel);
+
+		int cost = refuelamount*refuelCostPerUnit;
+
+		if(gs.stats.Cash >= cost && refuelamount > 0)
+		{
+			gs.stats.Fuel = 99;
+			gs.stats.Cash -= (cost);
+			gs.Audio.Play(refuelSound);
+			costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) + " 0$";
+		}
+		else
+		{
+			gs.Audio.Play(notEnoughCashSound);
+		}
+	}
+}

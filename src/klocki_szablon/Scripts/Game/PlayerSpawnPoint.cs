@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Player spawn point.
+/// </summary>
+public class PlayerSpawnPoint : MonoBehaviour {
+	
+	private void OnEnable()
+	{
+
+
+	}
+	private void OnDisable()
+	{
+
+
+	}
+
+
+}
