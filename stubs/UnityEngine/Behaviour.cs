@@ -1,0 +1,76 @@
+// A stand-in of the Unity engine: Behaviour and MonoBehaviour (invokes and coroutines), yield instructions.
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		[NonSerialized] bool isEnabled = true;
+		[NonSerialized] internal bool awoken, started, isOn;
+
+		public bool enabled
+		{
+			get { return isEnabled; }
+			set
+			{
+				if (isEnabled == value) return;
+				isEnabled = value;
+				if (gameObject == null || !gameObject.activeInHierarchy) return;
+				if (value) StandInHost.EnterActive(this);
+				else StandInHost.LeaveActive(this);
+			}
+		}
+		public bool isActiveAndEnabled { get { return isOn; } }
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public bool useGUILayout = true;
+
+		public static void print(object message) { Debug.Log(message); }
+
+		public void Invoke(string methodName, float time) { StandInHost.AddInvoke(this, methodName, time, -1f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { StandInHost.AddInvoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke() { StandInHost.CancelInvokes(this, null); }
+		public void CancelInvoke(string methodName) { StandInHost.CancelInvokes(this, methodName); }
+		public bool IsInvoking() { return StandInHost.IsInvoking(this, null); }
+		public bool IsInvoking(string methodName) { return StandInHost.IsInvoking(this, methodName); }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return StandInHost.StartCoroutine(this, routine); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)StandInHost.CallMethod(this, methodName)); }
+		public void StopCoroutine(Coroutine routine) { StandInHost.StopCoroutines(this, routine); }
+		public void StopCoroutine(IEnumerator routine) { StandInHost.StopCoroutines(this, routine); }
+		public void StopAllCoroutines() { StandInHost.StopCoroutines(this, null); }
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal object waitingOn;
+		internal float resumeAt;
+		internal bool done;
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+	public class AsyncOperation : YieldInstruction
+	{
+		internal int framesLeft = 5;
+		internal Action onDone;
+		public bool allowSceneActivation = true;
+		public int priority;
+		public float progress { get; internal set; }
+		public bool isDone { get; internal set; }
+	}
+}

@@ -1,0 +1,74 @@
+// A stand-in of the Unity engine: colliders, rigidbodies and joints. The host sends the trigger and collision
+// messages; a non-kinematic body moves by its velocity each fixed step.
+using System;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center;
+		public float radius = 0.5f;
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public Vector3 angularVelocity;
+		public bool isKinematic;
+		public float mass = 1;
+		public void WakeUp() { }
+
+		internal void Step(float dt)
+		{
+			if (isKinematic) return;
+			transform.position += velocity * dt;
+			if (angularVelocity.sqrMagnitude > 0) transform.rotation = Quaternion.Euler(angularVelocity * Mathf.Rad2Deg * dt) * transform.rotation;
+		}
+	}
+
+	public class Collision
+	{
+		internal Collision(Collider other, Collider self) { collider = other; relativeVelocity = Vector3.zero; }
+		public Collider collider { get; private set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+		public Vector3 relativeVelocity { get; private set; }
+	}
+
+	public enum ConfigurableJointMotion { Locked = 0, Limited = 1, Free = 2 }
+
+	public class Joint : Component
+	{
+		public Rigidbody connectedBody;
+		public Vector3 anchor, connectedAnchor;
+		public bool autoConfigureConnectedAnchor = true;
+	}
+
+	public class ConfigurableJoint : Joint
+	{
+		public ConfigurableJointMotion xMotion, yMotion, zMotion;
+	}
+
+	[Serializable]
+	public struct LayerMask
+	{
+		[SerializeField] int m_Mask;
+		public int value { get { return m_Mask; } set { m_Mask = value; } }
+		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+		public static implicit operator LayerMask(int mask) { return new LayerMask { m_Mask = mask }; }
+	}
+}
