@@ -51,6 +51,7 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
+		public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
 		public float this[int i]
 		{
 			get { return i == 0 ? x : i == 1 ? y : z; }

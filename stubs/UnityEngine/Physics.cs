@@ -58,9 +58,15 @@ namespace UnityEngine
 		public bool autoConfigureConnectedAnchor = true;
 	}
 
+	public struct SoftJointLimit
+	{
+		public float limit { get; set; }
+	}
+
 	public class ConfigurableJoint : Joint
 	{
 		public ConfigurableJointMotion xMotion, yMotion, zMotion;
+		public SoftJointLimit angularYLimit;
 	}
 
 	[Serializable]

@@ -246,11 +246,18 @@ namespace UnityEngine
 		public static void DrawCube(Vector3 center, Vector3 size) { }
 	}
 
+	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+
+	public class GUIStyleState
+	{
+		public Color textColor;
+	}
+
 	public class GUIStyle
 	{
 		public int fontSize;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) fontSize = other.fontSize; }
+		public FontStyle fontStyle;
+		public GUIStyleState normal = new GUIStyleState();
 	}
 
 	public class GUILayoutOption { }

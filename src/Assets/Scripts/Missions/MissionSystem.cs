@@ -39,6 +39,10 @@ public class MissionSystem : MonoBehaviour
         {
             return currentMission;
         }
+        set
+        {
+            currentMission = value;
+        }
     }
     #endregion
     /*	

@@ -90,7 +90,7 @@ public class VehicleGoodsTarget : MonoBehaviour
         VehicleGoodsCase goodsCase = GetVehicleGoodsCase(user.loadedType);
         if(goodsCase != null)
         {
-            if (user.Type == VehicleGoodsUser.VehicleGoodsUserType.VGUT_USE)
+            if (user.Type == VehicleGoodsUser.VehicleGoodsUserType.VGUT_INSTANT)
             {
                 goodsCase.ApplyGoods.Invoke(user.UseRate);
             }

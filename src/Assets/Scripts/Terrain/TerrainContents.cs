@@ -1,0 +1,7 @@
+using UnityEngine;
+
+//Holds the game's terrain
+public class TerrainContents : MonoBehaviour
+{
+    public GameTerrain terrain;
+}
