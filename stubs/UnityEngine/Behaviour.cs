@@ -67,7 +67,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int framesLeft = 5;
-		internal Action onDone;
 		public bool allowSceneActivation = true;
 		public int priority;
 		public float progress { get; internal set; }

@@ -117,6 +117,9 @@ namespace UnityEngine
 
 		// ---- objects ---------------------------------------------------------------------------------
 
+		/// <summary>The objects at the root of the hierarchy, active or not.</summary>
+		public static GameObject[] RootObjects() { return roots.ToArray(); }
+
 		internal static void Register(GameObject go) { roots.Add(go); }
 		internal static void AddRoot(GameObject go) { if (!go.destroyed) roots.Add(go); }
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }

@@ -1,0 +1,159 @@
+// The host: plays Unity's part. It reads one command a line, delivers it as Unity's input, physics or
+// inspector would, and runs one frame after each; `show` prints the screen as text.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace FarmGame.Host
+{
+	public class Host
+	{
+		readonly HashSet<GameObject> dragging = new HashSet<GameObject>();
+
+		/// <summary>Builds the world: registers the scenes, loads "Main" and runs its first frame.</summary>
+		public void Start()
+		{
+			StandInHost.Clear();
+			Scenes.Register();
+			StandInHost.LoadScene(Scenes.Main);
+			StandInHost.Frame();
+		}
+
+		/// <summary>Runs commands until `quit` or the end of the input.</summary>
+		public void Run(TextReader input)
+		{
+			string line;
+			while ((line = input.ReadLine()) != null)
+			{
+				if (!Execute(line)) break;
+			}
+		}
+
+		/// <summary>Carries out one command and runs a frame; false on quit.</summary>
+		public bool Execute(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return true;
+			string command = words[0].ToLowerInvariant();
+			if (command == "quit") return false;
+			try
+			{
+				switch (command)
+				{
+					case "click": Click(Arg(words, 1)); break;
+					case "set": Find<Slider>(Arg(words, 1)).value = Number(Arg(words, 2)); break;
+					case "press": Pointer<IPointerDownHandler>(Arg(words, 1), Vector2.zero, (h, e) => h.OnPointerDown(e)); break;
+					case "release": Release(Arg(words, 1)); break;
+					case "drag": Drag(Arg(words, 1), new Vector2(Number(Arg(words, 2)), Number(Arg(words, 3)))); break;
+					case "enter": StandInHost.SendTrigger(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), true); break;
+					case "leave": StandInHost.SendTrigger(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), false); break;
+					case "key": StandInHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Arg(words, 1), true)); break;
+					case "wait": StandInHost.Advance(Number(Arg(words, 1))); break;
+					case "show": StandInHost.Print(Show(FindObject(Arg(words, 1)))); break;
+					default: throw new ArgumentException("unknown command '" + command + "'");
+				}
+			}
+			catch (ArgumentException e)
+			{
+				StandInHost.Print("[host] " + e.Message);
+			}
+			StandInHost.Frame();
+			return true;
+		}
+
+		static string Arg(string[] words, int i)
+		{
+			if (i >= words.Length) throw new ArgumentException("'" + words[0] + "' needs more arguments");
+			return words[i];
+		}
+
+		static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		/// <summary>An object by path, as GameObject.Find takes it, or an inactive one by its path from a root.</summary>
+		public static GameObject FindObject(string path)
+		{
+			GameObject go = GameObject.Find(path);
+			if (go != null) return go;
+			string[] parts = path.Trim('/').Split(new[] { '/' }, 2);
+			foreach (GameObject root in StandInHost.RootObjects())
+			{
+				if (root.name != parts[0]) continue;
+				Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
+				if (t != null) return t.gameObject;
+			}
+			throw new ArgumentException("no object at " + path);
+		}
+
+		static T Find<T>(string path) where T : Component
+		{
+			T c = FindObject(path).GetComponent<T>();
+			if (c == null) throw new ArgumentException("no " + typeof(T).Name + " at " + path);
+			return c;
+		}
+
+		static void Click(string path)
+		{
+			Button button = Find<Button>(path);
+			if (!button.gameObject.activeInHierarchy || !button.interactable || !button.enabled)
+			{
+				throw new ArgumentException("the Button at " + path + " is not active and interactable");
+			}
+			button.onClick.Invoke();
+		}
+
+		static void Pointer<T>(string path, Vector2 position, Action<T, PointerEventData> call) where T : class
+		{
+			GameObject go = FindObject(path);
+			var data = new PointerEventData(EventSystem.current) { position = position };
+			foreach (T handler in go.GetComponents<T>()) call(handler, data);
+		}
+
+		void Drag(string path, Vector2 position)
+		{
+			GameObject go = FindObject(path);
+			if (dragging.Add(go)) Pointer<IBeginDragHandler>(path, position, (h, e) => h.OnBeginDrag(e));
+			Pointer<IDragHandler>(path, position, (h, e) => h.OnDrag(e));
+		}
+
+		void Release(string path)
+		{
+			GameObject go = FindObject(path);
+			if (dragging.Remove(go)) Pointer<IEndDragHandler>(path, Vector2.zero, (h, e) => h.OnEndDrag(e));
+			Pointer<IPointerUpHandler>(path, Vector2.zero, (h, e) => h.OnPointerUp(e));
+		}
+
+		/// <summary>The object and its children as text: active or not, Text, Slider value, Image colour, Button state.</summary>
+		public static string Show(GameObject go)
+		{
+			var sb = new StringBuilder();
+			Show(go, 0, sb);
+			return sb.ToString().TrimEnd('\n');
+		}
+
+		static void Show(GameObject go, int depth, StringBuilder sb)
+		{
+			sb.Append(' ', depth * 2).Append(go.name);
+			if (!go.activeSelf) sb.Append(" (inactive)");
+			Text text = go.GetComponent<Text>();
+			if (text != null) sb.Append(" text=\"").Append(text.text).Append('"');
+			Slider slider = go.GetComponent<Slider>();
+			if (slider != null) sb.Append(" slider=").Append(slider.value.ToString("0.###", CultureInfo.InvariantCulture));
+			Image image = go.GetComponent<Image>();
+			if (image != null)
+			{
+				Color c = image.color;
+				sb.AppendFormat(CultureInfo.InvariantCulture, " image=({0:0.##},{1:0.##},{2:0.##},{3:0.##})", c.r, c.g, c.b, c.a);
+				if (image.sprite != null) sb.Append(" sprite=").Append(image.sprite.name);
+			}
+			Button button = go.GetComponent<Button>();
+			if (button != null) sb.Append(button.interactable ? " button" : " button(not interactable)");
+			sb.Append('\n');
+			foreach (Transform child in go.transform) Show(child.gameObject, depth + 1, sb);
+		}
+	}
+}
