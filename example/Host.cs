@@ -144,11 +144,12 @@ namespace FarmGame.Host
 			Slider slider = go.GetComponent<Slider>();
 			if (slider != null) sb.Append(" slider=").Append(slider.value.ToString("0.###", CultureInfo.InvariantCulture));
 			Image image = go.GetComponent<Image>();
-			if (image != null)
+			if (image != null && (image.color != Color.white || image.sprite != null || !image.enabled))
 			{
 				Color c = image.color;
 				sb.AppendFormat(CultureInfo.InvariantCulture, " image=({0:0.##},{1:0.##},{2:0.##},{3:0.##})", c.r, c.g, c.b, c.a);
 				if (image.sprite != null) sb.Append(" sprite=").Append(image.sprite.name);
+				if (!image.enabled) sb.Append(" hidden");
 			}
 			Button button = go.GetComponent<Button>();
 			if (button != null) sb.Append(button.interactable ? " button" : " button(not interactable)");
