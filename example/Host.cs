@@ -52,27 +52,49 @@ namespace FarmGame.Host
 					case "drag": Drag(Arg(words, 1), new Vector2(Number(Arg(words, 2)), Number(Arg(words, 3)))); break;
 					case "enter": StandInHost.SendTrigger(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), true); break;
 					case "leave": StandInHost.SendTrigger(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), false); break;
-					case "key": StandInHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Arg(words, 1), true)); break;
+					case "key": StandInHost.PressKey(Key(Arg(words, 1))); break;
 					case "wait": StandInHost.Advance(Number(Arg(words, 1))); break;
 					case "show": StandInHost.Print(Show(FindObject(Arg(words, 1)))); break;
-					default: throw new ArgumentException("unknown command '" + command + "'");
+					default: throw new HostError("unknown command '" + command + "'");
 				}
 			}
-			catch (ArgumentException e)
+			catch (HostError e)
 			{
 				StandInHost.Print("[host] " + e.Message);
+			}
+			catch (Exception e)
+			{
+				// As in Unity, an exception in the game's code is logged and the frame goes on.
+				Debug.LogException(e);
 			}
 			StandInHost.Frame();
 			return true;
 		}
 
+		class HostError : Exception
+		{
+			public HostError(string message) : base(message) { }
+		}
+
 		static string Arg(string[] words, int i)
 		{
-			if (i >= words.Length) throw new ArgumentException("'" + words[0] + "' needs more arguments");
+			if (i >= words.Length) throw new HostError("'" + words[0] + "' needs more arguments");
 			return words[i];
 		}
 
-		static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		static float Number(string s)
+		{
+			float f;
+			if (!float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) throw new HostError("not a number: " + s);
+			return f;
+		}
+
+		static KeyCode Key(string s)
+		{
+			KeyCode k;
+			if (!Enum.TryParse(s, true, out k)) throw new HostError("no key " + s);
+			return k;
+		}
 
 		/// <summary>An object by path, as GameObject.Find takes it, or an inactive one by its path from a root.</summary>
 		public static GameObject FindObject(string path)
@@ -86,13 +108,13 @@ namespace FarmGame.Host
 				Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
 				if (t != null) return t.gameObject;
 			}
-			throw new ArgumentException("no object at " + path);
+			throw new HostError("no object at " + path);
 		}
 
 		static T Find<T>(string path) where T : Component
 		{
 			T c = FindObject(path).GetComponent<T>();
-			if (c == null) throw new ArgumentException("no " + typeof(T).Name + " at " + path);
+			if (c == null) throw new HostError("no " + typeof(T).Name + " at " + path);
 			return c;
 		}
 
@@ -101,7 +123,7 @@ namespace FarmGame.Host
 			Button button = Find<Button>(path);
 			if (!button.gameObject.activeInHierarchy || !button.interactable || !button.enabled)
 			{
-				throw new ArgumentException("the Button at " + path + " is not active and interactable");
+				throw new HostError("the Button at " + path + " is not active and interactable");
 			}
 			button.onClick.Invoke();
 		}

@@ -138,26 +138,39 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray()) CollectActive(child.gameObject, list);
 		}
 
-		// Unity's deserialisation: serialised strings, arrays, lists and [Serializable] classes are never null.
+		// Unity's deserialisation: serialised strings, arrays, lists and [Serializable] classes are never null,
+		// down into the elements of arrays and lists.
 		internal static void InitSerializedDefaults(object o) { InitSerializedDefaults(o, 0); }
 		static void InitSerializedDefaults(object o, int depth)
 		{
 			if (o.GetType().Assembly == typeof(Object).Assembly || depth > 6) return;
 			foreach (FieldInfo f in Object.SerializedFields(o.GetType()))
 			{
-				if (f.GetValue(o) != null) continue;
 				Type t = f.FieldType;
-				if (t == typeof(string)) f.SetValue(o, "");
-				else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
-				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
-				else if (t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false)
-					&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				object value = f.GetValue(o);
+				if (value == null)
 				{
-					object value = Activator.CreateInstance(t, true);
+					if (t == typeof(string)) value = "";
+					else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
+					else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(t);
+					else if (IsSerializableClass(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+						value = Activator.CreateInstance(t, true);
 					f.SetValue(o, value);
-					if (!(value is Events.UnityEventBase)) InitSerializedDefaults(value, depth + 1);
 				}
+				if (value is IList && !(value is string))
+				{
+					foreach (object element in (IList)value)
+					{
+						if (element != null && IsSerializableClass(element.GetType())) InitSerializedDefaults(element, depth + 1);
+					}
+				}
+				else if (value != null && IsSerializableClass(t) && !(value is Events.UnityEventBase)) InitSerializedDefaults(value, depth + 1);
 			}
+		}
+
+		static bool IsSerializableClass(Type t)
+		{
+			return t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		// ---- life cycle ------------------------------------------------------------------------------
@@ -168,6 +181,7 @@ namespace UnityEngine
 			if (!b.awoken)
 			{
 				b.awoken = true;
+				InitSerializedDefaults(b);
 				CallMethod(b, "Awake");
 			}
 			if (b.enabled && !b.isOn && !b.destroyed && b.gameObject.activeInHierarchy)

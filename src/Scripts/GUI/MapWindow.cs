@@ -76,7 +76,7 @@ public class FarmWindow : MonoBehaviour {
         if (mission.number > 1)
         {
             SetMission(mission.number - 2);
-            missionID = mission.number - 2;
+            missionID = mission.number - 1;
             GameObject.Find("GameSystem").GetComponent<PlayerStats>().misjaStart = missionID;
         }
             
@@ -86,7 +86,7 @@ public class FarmWindow : MonoBehaviour {
         if (mission.number < farm.missions.Length)
         {
             SetMission(mission.number);
-            missionID = mission.number;
+            missionID = mission.number - 1;
             GameObject.Find("GameSystem").GetComponent<PlayerStats>().misjaStart = missionID;
         }
           
