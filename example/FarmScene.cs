@@ -14,7 +14,59 @@ namespace FarmGame.Host
 			level = Inactive(Obj("Level", root.transform));
 			Set(Add<Level>(root), "levelGameObject", level);
 			Add<LevelEventListener>(root);
+			BuildLevelVehicles();
+			BuildField();
 			root.SetActive(true);
+		}
+
+		static void BuildField()
+		{
+			GameObject go = Obj("Field", level.transform, new Vector3(40, 0, 0));
+			go.tag = GameObjectTags.FarmField;
+			Add<BoxCollider>(go).isTrigger = true;
+			Add<FarmField>(go);
+		}
+
+		static void BuildLevelVehicles()
+		{
+			Vehicle tractor = Tractor("Tractor", level.transform, new Vector3(0, 0, 0));
+			Trailer("BoxTrailer", level.transform, new Vector3(0, 0, -6), global::Vehicle.VehicleType.VT_BOX_TRAILER, "Box trailer");
+			Tool("GroundMixer", level.transform, new Vector3(6, 0, -6), global::Vehicle.VehicleType.VT_GROUND_MIXER, "Ground mixer");
+			Tool("WeedTrimmer", level.transform, new Vector3(12, 0, -6), global::Vehicle.VehicleType.VT_WEED_TRIMMER, "Weed trimmer");
+
+			// The camera rig follows the tractor; the thumb joystick turns its orbiter.
+			GameObject rig = Obj("CameraRig", level.transform);
+			ObjectFollower follower = Add<ObjectFollower>(rig);
+			follower.target = tractor.transform;
+			follower.followPosition = follower.followPosX = follower.followPosY = follower.followPosZ = true;
+			follower.followAngle = follower.followAngY = follower.dampAngle = true;
+			GameObject orbiter = Obj("Orbiter", rig.transform);
+			ControllableObjectOrbiter orbit = Add<ControllableObjectOrbiter>(orbiter);
+			orbit.minXAngle = 5;
+			orbit.maxXAngle = 60;
+			orbit.angleSpeed = 90;
+			Set(orbit, "angleOffset", new Vector3(20, 0, 0));
+			GameObject camera = Obj("Camera", orbiter.transform, new Vector3(0, 3, -10));
+			Add<Camera>(camera);
+			Add<MainCameraSetter>(camera);
+			joystickThumb.joystickTarget = orbit;
+			SimpleFollower sun = Add<SimpleFollower>(Obj("Sun", level.transform));
+			sun.target = tractor.transform;
+			sun.posOffset = new Vector3(0, 50, 0);
+
+			GameObject garage = Obj("Garage", level.transform, new Vector3(-20, 0, 0));
+			Add<BoxCollider>(garage).isTrigger = true;
+			VehicleGarageSpawnArea area = Add<VehicleGarageSpawnArea>(garage);
+			area.target = Obj("SpawnPoint", garage.transform).transform;
+			Add<TargetVehicleParent>(Obj("Vehicles", level.transform));
+
+			GameObject fences = Obj("Fences", level.transform);
+			DistanceObjectOccluder occluder = Add<DistanceObjectOccluder>(fences);
+			for (int i = 0; i < 3; i++) Obj("Fence" + i, fences.transform, new Vector3(0, 0, 40 * i));
+			occluder.SetChildrenAsOccludees();
+			occluder.target = tractor.transform;
+			occluder.distance = 30;
+			occluder.frequency = 0.5f;
 		}
 	}
 }

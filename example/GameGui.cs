@@ -19,6 +19,7 @@ namespace FarmGame.Host
 			gs.Gui.MillButton = Inactive(Button("MillButton", gameGui.transform, "Mill").gameObject);
 			gs.Gui.MissionWinPanel = Inactive(Ui("MissionWinPanel", gameGui.transform));
 			BuildVehiclePanel();
+			BuildVehicleGui();
 			BuildTreeAreaGui();
 			BuildCattleAreaGui();
 			BuildMinimap();

@@ -69,6 +69,7 @@ namespace FarmGame.Host
 			gs.GC.itemContents = Add<ItemContents>(Obj("Items", contents.transform));
 
 			Set(gs.missions, "farms", BuildFarms());
+			BuildVehiclePrefabs();
 			Set(gs.missions, "objectiveDoneClip", Clip("ObjectiveDone"));
 			Set(gs.missions, "objectiveFailedClip", Clip("ObjectiveFailed"));
 			Set(gs.missions, "missionDoneClip", Clip("MissionDone"));

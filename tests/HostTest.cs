@@ -20,6 +20,23 @@ public abstract class HostTest
 		host.Start();
 	}
 
+	/// <summary>Starts the host and plays slot 1's first mission up to the running level.</summary>
+	protected void StartLevel()
+	{
+		Start();
+		Run("click Canvas/MenuGUI/Slots/Slot1", "click Canvas/MenuGUI/FarmSelection/Play", "click Canvas/MenuGUI/FarmWindow/Play",
+			"wait 0.2", "click Canvas/LoadingScreen/Start");
+	}
+
+	/// <summary>Starts the level with a freshly chosen tractor, ready to drive.</summary>
+	protected void StartDriving()
+	{
+		StartLevel();
+		Run("click Canvas/GameGUI/VehicleSelection/Tractor", "click Canvas/GameGUI/VehicleSelection/Start");
+	}
+
+	protected const string Tractor = "Farm01/Level/Tractor(Clone)";
+
 	protected void Run(params string[] commands)
 	{
 		foreach (string c in commands) host.Execute(c);
@@ -32,6 +49,10 @@ public abstract class HostTest
 		host.Execute("show " + path);
 		return string.Join("\n", log);
 	}
+
+	protected bool Active(string path) { return Host.FindObject(path).activeInHierarchy; }
+
+	protected string TextAt(string path) { return Find<UnityEngine.UI.Text>(path).text; }
 
 	protected T Find<T>(string path) where T : Component
 	{

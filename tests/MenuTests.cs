@@ -9,9 +9,6 @@ public class MenuTests : HostTest
 	const string Farms = "Canvas/MenuGUI/FarmSelection/";
 	const string Window = "Canvas/MenuGUI/FarmWindow/";
 
-	string TextAt(string path) { return Find<Text>(path).text; }
-	bool Active(string path) { return FarmGame.Host.Host.FindObject(path).activeInHierarchy; }
-
 	[Fact]
 	public void SlotLoadsItsSavedStatsAndLevelEndSavesThemForTheNextRun()
 	{

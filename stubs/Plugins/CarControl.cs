@@ -4,8 +4,8 @@ using UnityEngine;
 
 public class CarControl : MonoBehaviour
 {
-	public float airDrag = 0.5f;
-	public float motorAcceleration = 6f;
+	public float airDrag = 2f;
+	public float motorAcceleration = 20f;
 	public float brakeDeceleration = 12f;
 	public float steerSpeed = 60f;
 

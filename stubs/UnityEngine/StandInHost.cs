@@ -310,13 +310,12 @@ namespace UnityEngine
 			Resume(false);
 			foreach (MonoBehaviour mb in running) if (mb.isOn && mb.started) CallMethod(mb, "LateUpdate");
 			Resume(true);
-			foreach (var pair in doomed.ToArray())
+			int due;
+			while ((due = doomed.FindIndex(pair => pair.Value <= Time.time + 1e-5f)) >= 0)
 			{
-				if (pair.Value <= Time.time + 1e-5f)
-				{
-					doomed.Remove(pair);
-					DestroyNow(pair.Key);
-				}
+				Object obj = doomed[due].Key;
+				doomed.RemoveAt(due);
+				DestroyNow(obj);
 			}
 			keysDown.Clear();
 		}

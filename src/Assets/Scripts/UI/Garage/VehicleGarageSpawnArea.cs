@@ -15,6 +15,26 @@ public class VehicleGarageSpawnArea : MonoBehaviour
     public GarageSpawnAreaEvent OnVehicleEnterGarageArea;
     public GarageSpawnAreaEvent OnVehicleLeaveGarageArea;
     
+    void OnEnable()
+    {
+        if (gs == null)
+            gs = VR_GameSystem.Inst;
+
+        gs.GC.vehicles.AddSpawnArea(this);
+        OnVehicleEnterGarageArea.AddListener(gs.Events.OnVehicleEnterGarageArea.Invoke);
+        OnVehicleLeaveGarageArea.AddListener(gs.Events.OnVehicleLeaveGarageArea.Invoke);
+    }
+
+    void OnDisable()
+    {
+        if (gs != null)
+        {
+            gs.GC.vehicles.RemoveSpawnArea(this);
+            OnVehicleEnterGarageArea.RemoveListener(gs.Events.OnVehicleEnterGarageArea.Invoke);
+            OnVehicleLeaveGarageArea.RemoveListener(gs.Events.OnVehicleLeaveGarageArea.Invoke);
+        }
+    }
+
     //====Trigger events===========
     void OnTriggerEnter(Collider col)
     {

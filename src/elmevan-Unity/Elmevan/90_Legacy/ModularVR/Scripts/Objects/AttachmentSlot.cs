@@ -46,6 +46,26 @@ public class AttachmentSlot : MonoBehaviour
 		}
 	}
 
+	public void OnEnable()
+	{
+		if(gs == null)
+		{
+			gs = VR_GameSystem.Inst;
+		}
+
+		onAttachEvent.AddListener(gs.Events.OnVehicleAttach.Invoke);
+		onDetachEvent.AddListener(gs.Events.OnVehicleDetach.Invoke);
+	}
+
+	public void OnDisable()
+	{
+		if(gs != null)
+		{
+			onAttachEvent.RemoveListener(gs.Events.OnVehicleAttach.Invoke);
+			onDetachEvent.RemoveListener(gs.Events.OnVehicleDetach.Invoke);
+		}
+	}
+
 	public void Detach()
 	{
 		Destroy(hookJoint);

@@ -1,0 +1,165 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 7 (vehicle choice and garage), 8 (driving) and 9 (hitching).
+public class VehicleTests : HostTest
+{
+	const string Gui = "Canvas/GameGUI/";
+	const string Attach = Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Attach";
+	const string Detach = Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Detach";
+
+	VehicleGarageButton[] GarageButtons()
+	{
+		return Find<Transform>(Gui + "GaragePanel/Items/Content").GetComponentsInChildren<VehicleGarageButton>();
+	}
+
+	[Fact]
+	public void ChosenVehicleReplacesThePlayerAndTheGarageSpawnsAndHidesVehicles()
+	{
+		StartLevel();
+		Vehicle shown = VR_GameSystem.Inst.Player;
+		Assert.True(shown.vehicleMovement.vehicleBody.isKinematic);
+
+		Run("click " + Gui + "VehicleSelection/Tractor", "click " + Gui + "VehicleSelection/Start");
+		Vehicle player = VR_GameSystem.Inst.Player;
+		Assert.Equal("Tractor(Clone)", player.name);
+		Assert.False(player.vehicleMovement.vehicleBody.isKinematic);
+		Assert.True(shown == null);
+		Assert.Equal(Vector3.zero, player.transform.position);
+
+		Run("click " + Gui + "OpenGarage");
+		VehicleGarageButton[] buttons = GarageButtons();
+		Assert.Equal(new[] { "Box trailer", "Ground mixer", "Weed trimmer" }, buttons.Select(b => b.nameText.text));
+		Assert.Equal(new[] { "Trailer", "Ground mixer", "Weed trimmer" }, buttons.Select(b => b.typeText.text));
+
+		buttons[0].SpawnVehicle();
+		Run("wait 0.02");
+		Transform trailer = Find<Transform>("Farm01/Level/Vehicles/BoxTrailer(Clone)");
+		Assert.Equal(Find<Transform>("Farm01/Level/Garage/SpawnPoint").position, trailer.position);
+		Assert.True(buttons[0].darkenImage.activeSelf);
+
+		Run("enter Farm01/Level/Garage Farm01/Level/Vehicles/BoxTrailer(Clone)", "click GarageHiderUI(Clone)/Hide");
+		Assert.Null(GameObject.Find("Farm01/Level/Vehicles/BoxTrailer(Clone)"));
+		Assert.Null(GameObject.Find("GarageHiderUI(Clone)"));
+		Run("click " + Gui + "GaragePanel/Close", "click " + Gui + "OpenGarage");
+		Assert.False(buttons[0].darkenImage.activeSelf);
+		Assert.Empty(Problems());
+	}
+
+	[Fact]
+	public void EachGameVehicleSpawnsOnceIntoAFreeArea()
+	{
+		StartDriving();
+		Run("click " + Gui + "OpenGarage");
+		GameVehicle[] vehicles = VR_GameSystem.Inst.GC.vehicles.vehicles;
+
+		Assert.True(vehicles[0].Spawn());
+		Assert.False(vehicles[1].Spawn());
+		Run("leave Farm01/Level/Garage Farm01/Level/Vehicles/BoxTrailer(Clone)");
+		Assert.False(vehicles[0].Spawn());
+		Assert.Contains(log, l => l.Contains("Tried to spawn a vehicle that is already spawned"));
+		Assert.True(vehicles[1].Spawn());
+	}
+
+	[Fact]
+	public void JoystickDrivesBurningFuelAndBrakes()
+	{
+		StartDriving();
+		VehicleMovement movement = VR_GameSystem.Inst.Player.vehicleMovement;
+		Run("wait 1");
+		Assert.Equal(99f, movement.Fuel);
+
+		Run("set " + Gui + "Joystick/Vertical 1", "wait 2");
+		Assert.True(int.Parse(TextAt(Gui + "SpeedStats/Text")) > 20);
+		Assert.True(movement.transform.position.z > 5);
+		Assert.True(int.Parse(TextAt(Gui + "FuelStats/Text")) < 99);
+
+		Run("set " + Gui + "Joystick/Vertical -1");
+		Assert.Equal(1f, movement.carControl.brakeInput);
+		Run("set " + Gui + "Joystick/Vertical 0", "wait 3");
+		Assert.Equal("00", TextAt(Gui + "SpeedStats/Text"));
+
+		float fuel = movement.Fuel;
+		Run("wait 1");
+		Assert.Equal(fuel, movement.Fuel);
+
+		Run("set " + Gui + "Joystick/Vertical -1", "wait 1");
+		Assert.True(movement.Speed.z < -1);
+		Assert.Equal(0f, movement.carControl.brakeInput);
+
+		movement.Fuel = 0;
+		Run("set " + Gui + "Joystick/Vertical 0", "wait 3", "set " + Gui + "Joystick/Vertical 1", "wait 1");
+		Assert.Equal("00", TextAt(Gui + "SpeedStats/Text"));
+	}
+
+	[Fact]
+	public void PrecisionModeAndTheCameraOrbiter()
+	{
+		StartDriving();
+		CarControl car = VR_GameSystem.Inst.Player.vehicleMovement.carControl;
+		float drag = car.airDrag;
+		Run("click " + Gui + "PrecisionPanel/Precise");
+		Assert.True(car.airDrag > drag);
+		Assert.True(Active(Gui + "PrecisionPanel/Fast"));
+		Run("click " + Gui + "PrecisionPanel/Fast");
+		Assert.Equal(drag, car.airDrag);
+
+		Transform orbiter = Find<Transform>("Farm01/Level/CameraRig/Orbiter");
+		Run("wait 3");
+		float yaw = orbiter.localEulerAngles.y;
+		Run("press " + Gui + "ThumbJoystick", "drag " + Gui + "ThumbJoystick 50 0", "wait 0.5");
+		Assert.NotEqual(yaw, orbiter.localEulerAngles.y, 1);
+		Run("release " + Gui + "ThumbJoystick", "wait 16");
+		Assert.InRange((orbiter.localEulerAngles.y - yaw + 540) % 360 - 180, -0.5f, 0.5f);
+	}
+
+	[Fact]
+	public void HitchingShowsTheToolsPanelAndItsWorkerWorks()
+	{
+		StartDriving();
+		AttachmentEventInfo attached = null;
+		VR_GameSystem.Inst.Events.OnVehicleAttach.AddListener(i => attached = i);
+
+		Run("enter " + Tractor + "/Hook Farm01/Level/GroundMixer/Hook");
+		Assert.True(Active(Attach));
+		Run("click " + Attach);
+		Assert.Equal("Ground mixer", attached.GetVehicle().vehicleName);
+		Assert.Equal("Ground mixer", TextAt(Tractor + "/Hook/TextMessage(Clone)/Text"));
+		Assert.True(Active(Gui + "VehiclePanel/PlowPanel"));
+		Assert.False(Active(Gui + "VehiclePanel/TrimPanel"));
+
+		FarmField field = Find<FarmField>("Farm01/Level/Field");
+		Run("enter Farm01/Level/Field Farm01/Level/GroundMixer", "click " + Gui + "VehiclePanel/PlowPanel/Activate", "wait 1");
+		Assert.True(field.PlowQuality > 0);
+
+		Run("click " + Detach);
+		Assert.False(Active(Gui + "VehiclePanel/PlowPanel"));
+		Assert.Null(VR_GameSystem.Inst.Player.attachmentSlot.Attached);
+	}
+
+	[Fact]
+	public void AttachingAnotherToolReplacesTheFirst()
+	{
+		StartDriving();
+		Vehicle detached = null;
+		VR_GameSystem.Inst.Events.OnVehicleDetach.AddListener(i => detached = i.GetVehicle());
+		Run("enter " + Tractor + "/Hook Farm01/Level/BoxTrailer/Hook", "click " + Attach,
+			"enter " + Tractor + "/Hook Farm01/Level/WeedTrimmer/Hook");
+
+		VR_GameSystem.Inst.Player.attachmentSlot.Attach();
+
+		Assert.Equal("Box trailer", detached.vehicleName);
+		Assert.Equal(Vehicle.VehicleType.VT_WEED_TRIMMER, VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle.type);
+		Assert.True(Find<Rigidbody>("Farm01/Level/BoxTrailer").isKinematic);
+	}
+
+	[Fact]
+	public void CombinePlayerShowsTheCombinePanel()
+	{
+		StartLevel();
+		Run("click " + Gui + "VehicleSelection/Combine", "click " + Gui + "VehicleSelection/Start");
+
+		Assert.True(Active(Gui + "VehiclePanel/CombinePanel"));
+	}
+}
