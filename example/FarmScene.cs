@@ -30,7 +30,8 @@ namespace FarmGame.Host
 		static void BuildLevelVehicles()
 		{
 			Vehicle tractor = Tractor("Tractor", level.transform, new Vector3(0, 0, 0));
-			Trailer("BoxTrailer", level.transform, new Vector3(0, 0, -6), global::Vehicle.VehicleType.VT_BOX_TRAILER, "Box trailer");
+			VehicleTrailer trailer = Trailer("BoxTrailer", level.transform, new Vector3(0, 0, -6), global::Vehicle.VehicleType.VT_BOX_TRAILER, "Box trailer");
+			BuildLevelEconomy(trailer);
 			Tool("GroundMixer", level.transform, new Vector3(6, 0, -6), global::Vehicle.VehicleType.VT_GROUND_MIXER, "Ground mixer");
 			Tool("WeedTrimmer", level.transform, new Vector3(12, 0, -6), global::Vehicle.VehicleType.VT_WEED_TRIMMER, "Weed trimmer");
 

@@ -20,6 +20,7 @@ namespace FarmGame.Host
 			gs.Gui.MissionWinPanel = Inactive(Ui("MissionWinPanel", gameGui.transform));
 			BuildVehiclePanel();
 			BuildVehicleGui();
+			BuildEconomyGui();
 			BuildTreeAreaGui();
 			BuildCattleAreaGui();
 			BuildMinimap();

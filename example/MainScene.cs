@@ -69,6 +69,8 @@ namespace FarmGame.Host
 			gs.GC.itemContents = Add<ItemContents>(Obj("Items", contents.transform));
 
 			Set(gs.missions, "farms", BuildFarms());
+			BuildItems();
+			BuildShedSlots();
 			BuildVehiclePrefabs();
 			Set(gs.missions, "objectiveDoneClip", Clip("ObjectiveDone"));
 			Set(gs.missions, "objectiveFailedClip", Clip("ObjectiveFailed"));

@@ -99,6 +99,7 @@ namespace FarmGame.Host
 			VehicleTrailer trailer = Pulled<VehicleTrailer>(name, parent, position, type, vehicleName);
 			trailer.attachment = trailer.transform.Find("Hook").GetComponent<Attachment>();
 			trailer.objects = trailer.objectCarrier = Carrier(trailer.gameObject, 8);
+			trailer.objectCarrier.acceptedTypes = solidGoods;
 			trailer.wheelAnimator = Add<WheelsAnimator>(trailer.gameObject);
 			trailer.wheelAnimator.body = trailer.GetComponent<Rigidbody>();
 			trailer.wheelAnimator.wheels = new[] { Obj("WheelLeft", trailer.transform).transform, Obj("WheelRight", trailer.transform).transform };

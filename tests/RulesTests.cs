@@ -9,6 +9,8 @@ public class RulesTests
 	public RulesTests()
 	{
 		StandInHost.Clear();
+		var gameSystem = new GameObject("GameSystem");
+		gameSystem.AddComponent<VR_GameSystem>().Events = gameSystem.AddComponent<VR_EventSystem>();
 	}
 
 	static ObjectForPickup Item(DynamicObject.DynamicObjectType type)
@@ -121,8 +123,6 @@ public class RulesTests
 	[Fact]
 	public void MissionTakesItsObjectiveTextsFromTheLanguageFile()
 	{
-		var gameSystem = new GameObject("GameSystem");
-		gameSystem.AddComponent<VR_GameSystem>();
 		var languagesObject = new GameObject("Languages");
 		languagesObject.SetActive(false);
 		var csv = languagesObject.AddComponent<CSVReader>();

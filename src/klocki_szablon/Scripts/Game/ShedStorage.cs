@@ -60,8 +60,6 @@ public class ShedStorage : MonoBehaviour
 			{
 				ss.Add(dobj);
 				Destroy(dobj.gameObject);
-				if(OnObjectStore != null)
-					OnObjectStore.Invoke(dobj);
 			}
 		}
 	}

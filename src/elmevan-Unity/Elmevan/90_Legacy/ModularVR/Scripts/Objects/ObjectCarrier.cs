@@ -55,6 +55,26 @@ public class ObjectCarrier : MonoBehaviour {
 		}
 	}
 
+	public void OnEnable()
+	{
+		if(gs == null)
+		{
+			gs = VR_GameSystem.Inst;
+		}
+
+		onLoadEvent.AddListener(gs.Events.OnObjectLoad.Invoke);
+		onUnloadEvent.AddListener(gs.Events.OnObjectUnload.Invoke);
+	}
+
+	public void OnDisable()
+	{
+		if(gs != null)
+		{
+			onLoadEvent.RemoveListener(gs.Events.OnObjectLoad.Invoke);
+			onUnloadEvent.RemoveListener(gs.Events.OnObjectUnload.Invoke);
+		}
+	}
+
 	public void Load(ObjectForPickup obj)
 	{		
 		if (currentSlot < slots.Length) {

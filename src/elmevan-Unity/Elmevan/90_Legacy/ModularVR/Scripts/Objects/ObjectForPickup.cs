@@ -31,6 +31,24 @@ public class ObjectForPickup : MonoBehaviour {
 		}
 	}
 
+	public void OnEnable()
+	{
+		if(gs == null)
+		{
+			gs = VR_GameSystem.Inst;
+		}
+
+		onUse.AddListener(gs.Events.OnObjectUse.Invoke);
+	}
+
+	public void OnDisable()
+	{
+		if(gs != null)
+		{
+			onUse.RemoveListener(gs.Events.OnObjectUse.Invoke);
+		}
+	}
+
 	public void SetLoaded()
 	{
 		if(!loaded)
