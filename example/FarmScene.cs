@@ -16,6 +16,7 @@ namespace FarmGame.Host
 			Add<LevelEventListener>(root);
 			BuildLevelVehicles();
 			BuildField();
+			BuildOrchardAndPasture();
 			root.SetActive(true);
 		}
 
@@ -32,6 +33,8 @@ namespace FarmGame.Host
 			Vehicle tractor = Tractor("Tractor", level.transform, new Vector3(0, 0, 0));
 			VehicleTrailer trailer = Trailer("BoxTrailer", level.transform, new Vector3(0, 0, -6), global::Vehicle.VehicleType.VT_BOX_TRAILER, "Box trailer");
 			BuildLevelEconomy(trailer);
+			VehicleTrailer animals = Trailer("AnimalTrailer", level.transform, new Vector3(-6, 0, -6), global::Vehicle.VehicleType.VT_ANIMAL_TRAILER, "Animal trailer");
+			animals.objectCarrier.acceptedTypes = new[] { DynamicObject.DynamicObjectType.DOT_COW, DynamicObject.DynamicObjectType.DOT_ADULT_COW };
 			Tool("GroundMixer", level.transform, new Vector3(6, 0, -6), global::Vehicle.VehicleType.VT_GROUND_MIXER, "Ground mixer");
 			Tool("WeedTrimmer", level.transform, new Vector3(12, 0, -6), global::Vehicle.VehicleType.VT_WEED_TRIMMER, "Weed trimmer");
 

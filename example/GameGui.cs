@@ -101,7 +101,7 @@ namespace FarmGame.Host
 			gui.amountText = Label("Cattle", panel.transform);
 			gui.waterInfo = Info("Water", panel.transform, PanelItemInfo.PanelItemInfoType.PIIT_BOXES);
 			gui.foodInfo = Info("Food", panel.transform, PanelItemInfo.PanelItemInfoType.PIIT_BOXES);
-			gui.milkInfo = Info("Milk", panel.transform, PanelItemInfo.PanelItemInfoType.PIIT_VALUE);
+			gui.milkInfo = Info("Milk", panel.transform, PanelItemInfo.PanelItemInfoType.PIIT_PERCENT);
 			gs.Gui.cattleGUI = gui;
 		}
 

@@ -37,7 +37,7 @@ namespace FarmGame.Host
 		/// <summary>Carries out one command and runs a frame; false on quit.</summary>
 		public bool Execute(string line)
 		{
-			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] words = Words(line);
 			if (words.Length == 0) return true;
 			string command = words[0].ToLowerInvariant();
 			if (command == "quit") return false;
@@ -74,6 +74,27 @@ namespace FarmGame.Host
 		class HostError : Exception
 		{
 			public HostError(string message) : base(message) { }
+		}
+
+		// Words split at spaces; a word in double quotes may hold spaces (a path such as "TreeSpot [0]").
+		static string[] Words(string line)
+		{
+			var words = new List<string>();
+			var word = new StringBuilder();
+			bool quoted = false, any = false;
+			foreach (char c in line.Trim())
+			{
+				if (c == '"') { quoted = !quoted; any = true; }
+				else if (c == ' ' && !quoted)
+				{
+					if (any) words.Add(word.ToString());
+					word.Length = 0;
+					any = false;
+				}
+				else { word.Append(c); any = true; }
+			}
+			if (any) words.Add(word.ToString());
+			return words.ToArray();
 		}
 
 		static string Arg(string[] words, int i)

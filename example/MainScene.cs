@@ -72,6 +72,8 @@ namespace FarmGame.Host
 			BuildItems();
 			BuildShedSlots();
 			BuildVehiclePrefabs();
+			BuildOrchardPrefabs();
+			BuildPasturePrefabs();
 			Set(gs.missions, "objectiveDoneClip", Clip("ObjectiveDone"));
 			Set(gs.missions, "objectiveFailedClip", Clip("ObjectiveFailed"));
 			Set(gs.missions, "missionDoneClip", Clip("MissionDone"));

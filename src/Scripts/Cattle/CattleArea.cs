@@ -126,6 +126,42 @@ public class CattleArea : MonoBehaviour
 	{
 	}
 
+	public void OnEnable()
+	{
+		if(gs == null)
+			gs = VR_GameSystem.Inst;
+		cattleContents = gs.GC.cattleContents;
+		cattleContents.AddArea(this);
+
+		OnPlayerEnterCattleArea.AddListener(gs.Events.OnPlayerEnterCattleArea.Invoke);
+		OnPlayerLeaveCattleArea.AddListener(gs.Events.OnPlayerLeaveCattleArea.Invoke);
+		OnCattlePlace.AddListener(gs.Events.OnGameCattlePlace.Invoke);
+		OnCattlePlace.AddListener(OnCattlePlaceE);
+		gs.Events.OnObjectLoad.AddListener(OnObjectLoad);
+		gs.Events.OnObjectUnload.AddListener(OnObjectUnload);
+		gs.Events.OnObjectUse.AddListener(OnObjectUse);
+		gs.Events.OnVehicleAttach.AddListener(OnVehicleAttach);
+		gs.Events.OnVehicleDetach.AddListener(OnVehicleDetach);
+	}
+
+	public void OnDisable()
+	{
+		if(gs != null)
+		{
+			cattleContents.RemoveArea(this);
+
+			OnPlayerEnterCattleArea.RemoveListener(gs.Events.OnPlayerEnterCattleArea.Invoke);
+			OnPlayerLeaveCattleArea.RemoveListener(gs.Events.OnPlayerLeaveCattleArea.Invoke);
+			OnCattlePlace.RemoveListener(gs.Events.OnGameCattlePlace.Invoke);
+			OnCattlePlace.RemoveListener(OnCattlePlaceE);
+			gs.Events.OnObjectLoad.RemoveListener(OnObjectLoad);
+			gs.Events.OnObjectUnload.RemoveListener(OnObjectUnload);
+			gs.Events.OnObjectUse.RemoveListener(OnObjectUse);
+			gs.Events.OnVehicleAttach.RemoveListener(OnVehicleAttach);
+			gs.Events.OnVehicleDetach.RemoveListener(OnVehicleDetach);
+		}
+	}
+
 	public void OnDrawGizmosSelected()
 	{
         ShowOwnGizmo();

@@ -189,6 +189,32 @@ public class GameCattle : MonoBehaviour
 		}
 	}
 
+	public void OnEnable()
+	{
+		if(gs == null)
+			gs = VR_GameSystem.Inst;
+
+		OnGameCattleWater.AddListener(gs.Events.OnGameCattleWater.Invoke);
+		OnGameCattleFood.AddListener(gs.Events.OnGameCattleFood.Invoke);
+		OnGameCattleCollectMilk.AddListener(gs.Events.OnGameCattleCollectMilk.Invoke);
+		OnGameCattleCollectFertilizer.AddListener(gs.Events.OnGameCattleCollectFertilizer.Invoke);
+		OnGameCattleCollectAdult.AddListener(gs.Events.OnGameCattleCollectAdult.Invoke);
+		InvokeRepeating("UpdateInvoke", timeDelta, timeDelta / gs.GC.cattleContents.simulationSpeed);
+	}
+
+	public void OnDisable()
+	{
+		if(gs != null)
+		{
+			OnGameCattleWater.RemoveListener(gs.Events.OnGameCattleWater.Invoke);
+			OnGameCattleFood.RemoveListener(gs.Events.OnGameCattleFood.Invoke);
+			OnGameCattleCollectMilk.RemoveListener(gs.Events.OnGameCattleCollectMilk.Invoke);
+			OnGameCattleCollectFertilizer.RemoveListener(gs.Events.OnGameCattleCollectFertilizer.Invoke);
+			OnGameCattleCollectAdult.RemoveListener(gs.Events.OnGameCattleCollectAdult.Invoke);
+		}
+		CancelInvoke();
+	}
+
 	public void ApplyWater(float amount = 1)
 	{
 		//Add water to the cattle

@@ -103,6 +103,32 @@ public class GameTree : MonoBehaviour
     public float Quality { get { return quality; } }
 
 
+    public void OnEnable()
+    {
+        if (gs == null)
+        {
+            gs = VR_GameSystem.Inst;
+        }
+
+        OnGameTreeFertilize.AddListener(gs.Events.OnGameTreeFertilize.Invoke);
+        OnGameTreeWater.AddListener(gs.Events.OnGameTreeWater.Invoke);
+        OnGameTreeBug.AddListener(gs.Events.OnGameTreeBug.Invoke);
+        OnGameTreeCollectFruit.AddListener(gs.Events.OnGameTreeCollectFruit.Invoke);
+        InvokeRepeating("UpdateInvoke", timeDelta, timeDelta / gs.GC.treeContents.simulationSpeed);
+    }
+
+    public void OnDisable()
+    {
+        if (gs != null)
+        {
+            OnGameTreeFertilize.RemoveListener(gs.Events.OnGameTreeFertilize.Invoke);
+            OnGameTreeWater.RemoveListener(gs.Events.OnGameTreeWater.Invoke);
+            OnGameTreeBug.RemoveListener(gs.Events.OnGameTreeBug.Invoke);
+            OnGameTreeCollectFruit.RemoveListener(gs.Events.OnGameTreeCollectFruit.Invoke);
+        }
+        CancelInvoke();
+    }
+
     public void ApplyWater(float amount = 1f)
     {
         water += amount;

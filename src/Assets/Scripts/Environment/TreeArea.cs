@@ -132,6 +132,44 @@ public class TreeArea : MonoBehaviour
     }
 
 
+    public void OnEnable()
+    {
+        if (gs == null)
+        {
+            gs = VR_GameSystem.Inst;
+        }
+        treeContents = gs.GC.treeContents;
+        treeContents.AddArea(this);
+
+        OnPlayerEnterTreeArea.AddListener(gs.Events.OnPlayerEnterTreeArea.Invoke);
+        OnPlayerLeaveTreeArea.AddListener(gs.Events.OnPlayerLeaveTreeArea.Invoke);
+        OnGameTreePlant.AddListener(gs.Events.OnGameTreePlant.Invoke);
+        OnGameTreePlant.AddListener(OnTreePlantE);
+        gs.Events.OnObjectLoad.AddListener(OnObjectLoad);
+        gs.Events.OnObjectUnload.AddListener(OnObjectUnload);
+        gs.Events.OnObjectUse.AddListener(OnObjectUse);
+        gs.Events.OnVehicleAttach.AddListener(OnVehicleAttach);
+        gs.Events.OnVehicleDetach.AddListener(OnVehicleDetach);
+    }
+
+    public void OnDisable()
+    {
+        if (gs != null)
+        {
+            treeContents.RemoveArea(this);
+
+            OnPlayerEnterTreeArea.RemoveListener(gs.Events.OnPlayerEnterTreeArea.Invoke);
+            OnPlayerLeaveTreeArea.RemoveListener(gs.Events.OnPlayerLeaveTreeArea.Invoke);
+            OnGameTreePlant.RemoveListener(gs.Events.OnGameTreePlant.Invoke);
+            OnGameTreePlant.RemoveListener(OnTreePlantE);
+            gs.Events.OnObjectLoad.RemoveListener(OnObjectLoad);
+            gs.Events.OnObjectUnload.RemoveListener(OnObjectUnload);
+            gs.Events.OnObjectUse.RemoveListener(OnObjectUse);
+            gs.Events.OnVehicleAttach.RemoveListener(OnVehicleAttach);
+            gs.Events.OnVehicleDetach.RemoveListener(OnVehicleDetach);
+        }
+    }
+
     public void OnDrawGizmosSelected()
     {
         ShowOwnGizmo();
