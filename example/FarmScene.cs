@@ -20,14 +20,6 @@ namespace FarmGame.Host
 			root.SetActive(true);
 		}
 
-		static void BuildField()
-		{
-			GameObject go = Obj("Field", level.transform, new Vector3(40, 0, 0));
-			go.tag = GameObjectTags.FarmField;
-			Add<BoxCollider>(go).isTrigger = true;
-			Add<FarmField>(go);
-		}
-
 		static void BuildLevelVehicles()
 		{
 			Vehicle tractor = Tractor("Tractor", level.transform, new Vector3(0, 0, 0));
@@ -37,6 +29,9 @@ namespace FarmGame.Host
 			animals.objectCarrier.acceptedTypes = new[] { DynamicObject.DynamicObjectType.DOT_COW, DynamicObject.DynamicObjectType.DOT_ADULT_COW };
 			Tool("GroundMixer", level.transform, new Vector3(6, 0, -6), global::Vehicle.VehicleType.VT_GROUND_MIXER, "Ground mixer");
 			Tool("WeedTrimmer", level.transform, new Vector3(12, 0, -6), global::Vehicle.VehicleType.VT_WEED_TRIMMER, "Weed trimmer");
+			GoodsVehicle("FertilizerDispenser", new Vector3(18, 0, -6), global::Vehicle.VehicleType.VT_FERTILIZER_DISPENSER, "Fertilizer dispenser", DynamicObject.DynamicObjectType.DOT_FERTILIZER_SACK);
+			GoodsVehicle("Sprinkler", new Vector3(24, 0, -6), global::Vehicle.VehicleType.VT_SPRINKLER, "Sprinkler", DynamicObject.DynamicObjectType.DOT_WATER, DynamicObject.DynamicObjectType.DOT_BUG_REPELLENT);
+			GoodsVehicle("GrainDispenser", new Vector3(30, 0, -6), global::Vehicle.VehicleType.VT_GRAIN_DISPENSER, "Grain dispenser", DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
 
 			// The camera rig follows the tractor; the thumb joystick turns its orbiter.
 			GameObject rig = Obj("CameraRig", level.transform);

@@ -21,6 +21,7 @@ namespace FarmGame.Host
 			BuildVehiclePanel();
 			BuildVehicleGui();
 			BuildEconomyGui();
+			BuildFieldGui();
 			BuildTreeAreaGui();
 			BuildCattleAreaGui();
 			BuildMinimap();

@@ -30,7 +30,7 @@ namespace FarmGame.Host
 		// A goods target whose cases hand each type of goods to a method of its object.
 		static VehicleGoodsTarget GoodsTarget(GameObject go, VehicleGoodsTarget.VehicleGoodsTargetType type, params (DynamicObject.DynamicObjectType, UnityEngine.Events.UnityAction<float>)[] cases)
 		{
-			Add<BoxCollider>(go).isTrigger = true;
+			if (go.GetComponent<Collider>() == null) Add<BoxCollider>(go).isTrigger = true;
 			VehicleGoodsTarget target = Add<VehicleGoodsTarget>(go);
 			target.targetType = type;
 			target.supportedTypes = new VehicleGoodsCase[cases.Length];

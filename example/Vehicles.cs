@@ -63,7 +63,7 @@ namespace FarmGame.Host
 		static Vehicle Combine(string name, Transform parent, Vector3 position)
 		{
 			Vehicle combine = Driven(name, parent, position, global::Vehicle.VehicleType.VT_COMBINE_HAVERSTER, "Combine");
-			combine.farmFieldWorker = Add<FarmFieldWorker>(combine.gameObject);
+			combine.farmFieldWorker = Worker(combine.gameObject, DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
 			combine.objectCarrier = Carrier(combine.gameObject, 8);
 			return combine;
 		}
@@ -109,8 +109,17 @@ namespace FarmGame.Host
 		static Vehicle Tool(string name, Transform parent, Vector3 position, Vehicle.VehicleType type, string vehicleName)
 		{
 			Vehicle tool = Pulled<Vehicle>(name, parent, position, type, vehicleName);
-			tool.farmFieldWorker = Add<FarmFieldWorker>(tool.gameObject);
+			tool.farmFieldWorker = Worker(tool.gameObject, DynamicObject.DynamicObjectType.DOT_WHEAT_HAY);
 			return tool;
+		}
+
+		static FarmFieldWorker Worker(GameObject go, DynamicObject.DynamicObjectType harvest)
+		{
+			FarmFieldWorker worker = Add<FarmFieldWorker>(go);
+			Set(worker, "workRate", 0.1f);
+			Set(worker, "harvestAmount", 0.25f);
+			Set(worker, "harvestPrefab", items[harvest]);
+			return worker;
 		}
 
 		// The vehicle prefabs, and the garage's GameVehicles.
