@@ -99,7 +99,10 @@ namespace FarmGame.Host
 			GameObject shop = Trigger("Shop", new Vector3(-40, 0, 0));
 			Add<ShopCenter>(shop);
 			Add<ShopCenterTrigger>(shop);
-			Add<ShedStorageTrigger>(Trigger("Shed", new Vector3(-40, 0, 20)));
+			Add<MinimapStaticIcon>(shop).iconPrefab = mapIconPrefab;
+			GameObject shed = Trigger("Shed", new Vector3(-40, 0, 20));
+			Add<ShedStorageTrigger>(shed);
+			Add<MinimapStaticIcon>(shed).iconPrefab = mapIconPrefab;
 			Add<MillTrigger>(Trigger("Mill", new Vector3(-40, 0, 40)));
 			Add<PetrolStationTrigger>(Trigger("PetrolStation", new Vector3(-40, 0, 60)));
 

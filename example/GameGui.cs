@@ -25,7 +25,38 @@ namespace FarmGame.Host
 			BuildTreeAreaGui();
 			BuildCattleAreaGui();
 			BuildMinimap();
+			BuildMissionGui();
 		}
+
+		static void BuildMissionGui()
+		{
+			SimpleStatsTimer timer = Add<SimpleStatsTimer>(Ui("Time", gameGui.transform));
+			timer.timeText = Label("Text", timer.transform);
+
+			GameObject objective = Ui("ObjectiveUI", prefabs.transform);
+			((RectTransform)objective.transform).sizeDelta = new Vector2(300, 40);
+			MissionObjectiveUI objectiveUi = Add<MissionObjectiveUI>(objective);
+			objectiveUi.rectTransform = (RectTransform)objective.transform;
+			objectiveUi.typeText = Label("Type", objective.transform);
+			objectiveUi.objectiveDescription = Label("Description", objective.transform);
+			objectiveUi.objectiveImage = Image("Image", objective.transform);
+			objectiveUi.zaliczony = Inactive(Label("Done", objective.transform, "Done").gameObject);
+			objectiveUi.niezaliczony = Inactive(Label("Failed", objective.transform, "Failed").gameObject);
+			objectiveUi.languageSystem = languages;
+			GameObject separator = Image("SeparatorUI", prefabs.transform).gameObject;
+			((RectTransform)separator.transform).sizeDelta = new Vector2(300, 10);
+			Add<MissionSeparatorUI>(separator).rectTransform = (RectTransform)separator.transform;
+
+			MissionPanel panel = Add<MissionPanel>(Ui("MissionPanel", gameGui.transform));
+			RectTransform content = (RectTransform)Inactive(Ui("Content", panel.transform)).transform;
+			Set(panel, "content", content);
+			Set(panel, "objectivePrefab", objectiveUi);
+			Set(panel, "separatorPrefab", separator.GetComponent<MissionSeparatorUI>());
+			Button("Open", panel.transform, "Mission", panel.Open);
+			Button("Close", panel.transform, "Close", panel.Close);
+		}
+
+		static RectTransform mapIconPrefab;
 
 		static void BuildVehiclePanel()
 		{
@@ -120,6 +151,9 @@ namespace FarmGame.Host
 			gs.Gui.minimap = minimap;
 			Button("OpenMap", gameGui.transform, "Map", () => go.SetActive(true));
 			Button("Close", go.transform, "Close", () => go.SetActive(false));
+			Button("ZoomIn", go.transform, "+", () => minimap.ScaleMultiplier(2));
+			Button("ZoomOut", go.transform, "-", () => minimap.ScaleMultiplier(0.5f));
+			Button("Wider", go.transform, "<>", () => minimap.ScaleDelta(0.5f));
 		}
 	}
 }

@@ -21,6 +21,7 @@ namespace FarmGame.Host
 		static void BuildMain()
 		{
 			prefabs = Obj("Prefabs", null);
+			mapIconPrefab = (RectTransform)Image("MapIcon", prefabs.transform).transform;
 			BuildLanguages();
 			BuildGameSystem();
 			GameObject camera = BuildCamera();
@@ -68,8 +69,8 @@ namespace FarmGame.Host
 			gs.GC.cattleContents = Add<CattleContents>(Obj("Cattle", contents.transform));
 			gs.GC.itemContents = Add<ItemContents>(Obj("Items", contents.transform));
 
-			Set(gs.missions, "farms", BuildFarms());
 			BuildItems();
+			Set(gs.missions, "farms", BuildFarms());
 			BuildShedSlots();
 			BuildVehiclePrefabs();
 			BuildOrchardPrefabs();

@@ -57,6 +57,9 @@ namespace FarmGame.Host
 			slot.disconnectSound = Clip("HookDisconnect");
 			slot.vehicle = tractor;
 			tractor.attachmentSlot = slot;
+			MinimapDynamicIcon icon = Add<MinimapDynamicIcon>(tractor.gameObject);
+			icon.iconPrefab = mapIconPrefab;
+			icon.setAsMainIcon = true;
 			return tractor;
 		}
 

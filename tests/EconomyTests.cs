@@ -42,17 +42,18 @@ public class EconomyTests : HostTest
 		Assert.False(Active(Shop + "AppleCrate/Sell"));
 		Assert.False(Active(Shop + "Cow/Buy"));
 
-		Run("click " + Shop + "AppleCrate/Buy", "click " + Shop + "AppleCrate/Buy");
-		Assert.Equal(50, Stats.Cash);
-		Assert.Equal(2, Cargo.ItemAmount(DynamicObject.DynamicObjectType.DOT_APPLE_CRATE));
-		Assert.Equal(DynamicObject.DynamicObjectType.DOT_APPLE_CRATE, bought.type);
+		Run("click " + Shop + "Flour/Buy", "click " + Shop + "Flour/Buy");
+		Assert.Equal(70, Stats.Cash);
+		Assert.Equal(2, Cargo.ItemAmount(DynamicObject.DynamicObjectType.DOT_FLOUR));
+		Assert.Equal(DynamicObject.DynamicObjectType.DOT_FLOUR, bought.type);
 		Assert.Equal("Cargo: 2/8", TextAt(Shop + "Cargo"));
-		Assert.False(Active(Shop + "AppleCrate/Buy"));
-		Assert.True(Active(Shop + "AppleCrate/Sell"));
+		Assert.False(Active(Shop + "Flour/Buy"));
+		Assert.True(Active(Shop + "Flour/Sell"));
+		Assert.True(Active(Shop + "FertilizerSack/Buy"));
 
-		Run("click " + Shop + "AppleCrate/Sell");
-		Assert.Equal(200, Stats.Cash);
-		Assert.Equal(DynamicObject.DynamicObjectType.DOT_APPLE_CRATE, sold.type);
+		Run("click " + Shop + "Flour/Sell");
+		Assert.Equal(190, Stats.Cash);
+		Assert.Equal(DynamicObject.DynamicObjectType.DOT_FLOUR, sold.type);
 		Assert.Equal("Cargo: 1/8", TextAt(Shop + "Cargo"));
 
 		Run("leave Farm01/Level/Shop " + Tractor);

@@ -111,7 +111,7 @@ public class MenuTests : HostTest
 		Assert.False(Active("Canvas/MenuGUI/FarmSelection"));
 		Assert.Equal("Green Valley", TextAt(Window + "NavBar"));
 		Assert.Equal("First harvest", TextAt(Window + "MissionTitle"));
-		Assert.Equal("Earn your first money on the farm.", TextAt(Window + "MissionDescription"));
+		Assert.Equal("Work your first field and sell what it gives.", TextAt(Window + "MissionDescription"));
 		Assert.Equal("Mission 1 / 3", TextAt(Window + "MissionProgress"));
 
 		Run("click " + Window + "NextMission", "click " + Window + "NextMission", "click " + Window + "NextMission");

@@ -439,9 +439,8 @@ using System.Linq;
         if (pauzujCzas == false)
         {
             time += Time.deltaTime;
-            if (time > 1.0f)
+            if (time - (hours * 3600 + minutes * 60 + seconds) > 1.0f)
             {
-                time--;
                 seconds++;
                 if (seconds >= 60)
                 {

@@ -88,9 +88,13 @@ public class Mission : MonoBehaviour
 
         foreach (MissionObjective mo in objectives)
         {
+            if (mo.type == MissionObjective.ObjectiveType.OT_PRIMARY) ++primaryObjectives;
+        }
+
+        foreach (MissionObjective mo in objectives)
+        {
             if (mo.type == MissionObjective.ObjectiveType.OT_PRIMARY)
             {
-                ++primaryObjectives;
                 anyPrimary = true;
                 mo.OnObjectiveFulfilled.AddListener(OnPrimaryFulfilled);
             }
