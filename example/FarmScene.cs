@@ -17,6 +17,7 @@ namespace FarmGame.Host
 			BuildLevelVehicles();
 			BuildField();
 			BuildOrchardAndPasture();
+			BuildTools();
 			root.SetActive(true);
 		}
 
@@ -66,6 +67,7 @@ namespace FarmGame.Host
 			occluder.target = tractor.transform;
 			occluder.distance = 30;
 			occluder.frequency = 0.5f;
+			Add<MainCameraChangeListener>(fences).OnCameraChange.AddListener(cam => occluder.SetTarget(cam.transform));
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace FarmGame.Host
 			gameGui = Inactive(Ui("GameGUI", canvas.transform));
 			gs.Gui.GameGUI = gameGui;
 			Add<AbandonPanel>(Ui("AbandonPanel", gameGui.transform));
-			Button("Abandon", gameGui.transform.Find("AbandonPanel"), "Abandon", gameGui.transform.Find("AbandonPanel").GetComponent<AbandonPanel>().AbandonMission);
+			Button("Abandon", gameGui.transform.Find("AbandonPanel"), "Abandon");
 			gs.Gui.ShopButton = Inactive(Button("ShopButton", gameGui.transform, "Shop").gameObject);
 			gs.Gui.ShedButton = Inactive(Button("ShedButton", gameGui.transform, "Shed").gameObject);
 			gs.Gui.PetrolButton = Inactive(Button("PetrolButton", gameGui.transform, "Petrol station").gameObject);

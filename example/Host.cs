@@ -50,8 +50,8 @@ namespace FarmGame.Host
 					case "press": Pointer<IPointerDownHandler>(Arg(words, 1), Vector2.zero, (h, e) => h.OnPointerDown(e)); break;
 					case "release": Release(Arg(words, 1)); break;
 					case "drag": Drag(Arg(words, 1), new Vector2(Number(Arg(words, 2)), Number(Arg(words, 3)))); break;
-					case "enter": StandInHost.SendTrigger(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), true); break;
-					case "leave": StandInHost.SendTrigger(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), false); break;
+					case "enter": Meet(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), true); break;
+					case "leave": Meet(Find<Collider>(Arg(words, 1)), Find<Collider>(Arg(words, 2)), false); break;
 					case "key": StandInHost.PressKey(Key(Arg(words, 1))); break;
 					case "wait": StandInHost.Advance(Number(Arg(words, 1))); break;
 					case "show": StandInHost.Print(Show(FindObject(Arg(words, 1)))); break;
@@ -137,6 +137,13 @@ namespace FarmGame.Host
 			T c = FindObject(path).GetComponent<T>();
 			if (c == null) throw new HostError("no " + typeof(T).Name + " at " + path);
 			return c;
+		}
+
+		// As physics: a trigger meeting a collider raises trigger messages, two solid colliders collide.
+		static void Meet(Collider a, Collider b, bool enter)
+		{
+			if (a.isTrigger || b.isTrigger) StandInHost.SendTrigger(a, b, enter);
+			else StandInHost.SendCollision(a, b, enter);
 		}
 
 		static void Click(string path)

@@ -98,6 +98,9 @@ namespace FarmGame.Host
 			Set(gs.Gui, "eventSystem", Add<UnityEngine.EventSystems.EventSystem>(Ui("EventSystem", canvas.transform)));
 			BuildGameGui();
 			BuildMenuGui();
+			BuildIntro();
+			BuildDebugPanel();
+			BuildScreenHelpers();
 		}
 	}
 }

@@ -30,6 +30,10 @@ namespace FarmGame.Host
 			VR_UIEventSystem events = Add<VR_UIEventSystem>(Ui("UIEvents", gameGui.transform));
 			GameObject message = Ui("TextMessage", prefabs.transform);
 			Add<TextMessageUI>(message).text = Label("Text", message.transform);
+			Add<SimpleInvertedCameraFacer>(message);
+			ObjectDestroyer destroyer = Add<ObjectDestroyer>(message);
+			destroyer.destroyAfterTime = true;
+			destroyer.time = 3;
 			Set(events, "attachmentEventUIPrefab", message.GetComponent<TextMessageUI>());
 		}
 

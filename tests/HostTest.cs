@@ -61,6 +61,6 @@ public abstract class HostTest
 
 	protected IEnumerable<string> Problems()
 	{
-		return log.Where(l => l.StartsWith("[Error]") || l.StartsWith("[host]") || l.Contains("is null"));
+		return log.Where(l => l.StartsWith("[Error]") || l.StartsWith("[host]") || l.StartsWith("[Warning] [GUISystem]"));
 	}
 }
