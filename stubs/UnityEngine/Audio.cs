@@ -3,11 +3,10 @@ namespace UnityEngine
 {
 	public sealed class AudioClip : Object
 	{
-		public float length { get; private set; }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
+			return new AudioClip { name = name };
 		}
 	}
 
@@ -15,8 +14,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute, playOnAwake = true;
-		public float pitch = 1;
 		[System.NonSerialized] bool playing;
 
 		public bool isPlaying { get { return playing; } }
@@ -32,7 +29,6 @@ namespace UnityEngine
 			Played(clip, volume);
 		}
 		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { if (isActiveAndEnabled) Played(clip, volume * volumeScale); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1); }

@@ -26,19 +26,14 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
 
-		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { StandInHost.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { StandInHost.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { StandInHost.CancelInvokes(this, null); }
 		public void CancelInvoke(string methodName) { StandInHost.CancelInvokes(this, methodName); }
-		public bool IsInvoking() { return StandInHost.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return StandInHost.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StandInHost.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)StandInHost.CallMethod(this, methodName)); }
 		public void StopCoroutine(Coroutine routine) { StandInHost.StopCoroutines(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { StandInHost.StopCoroutines(this, routine); }
 		public void StopAllCoroutines() { StandInHost.StopCoroutines(this, null); }
@@ -62,13 +57,11 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int framesLeft = 5;
 		public bool allowSceneActivation = true;
-		public int priority;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
 	}

@@ -9,7 +9,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	public class PropertyAttribute : Attribute { }
 	public sealed class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
 	public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
@@ -35,11 +34,8 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get; set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get { return realtimeSinceStartup; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float timeScale { get; set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get { return StandInHost.frameCount; } }
 
 		static Time() { Reset(); }
 
@@ -71,21 +67,12 @@ namespace UnityEngine
 		public static void LogError(object message) { StandInHost.Print("[Error] " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { StandInHost.LogException(exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
-	public enum RuntimePlatform { WindowsEditor = 7, LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
 
 	public static class Application
 	{
 		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
-		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
 		public static bool isQuitting { get; private set; }
 
 		public static void Quit()
@@ -195,37 +182,23 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return StandInHost.keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetKeyDown(string name) { KeyCode k; return Enum.TryParse(name, true, out k) && GetKeyDown(k); }
-		public static float GetAxis(string axisName) { return 0; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
 	}
 
 	public static class QualitySettings
 	{
 		static int level = 2;
-		public static string[] names { get { return new[] { "Low", "Medium", "High" }; } }
 		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, names.Length - 1); }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 	}
 
 	public sealed class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Screen
 	{
-		public static int width { get { return 1280; } }
-		public static int height { get { return 720; } }
 		public static int sleepTimeout { get; set; }
-		public static float dpi { get { return 96; } }
 	}
 
 	public class TextAsset : Object
@@ -234,7 +207,6 @@ namespace UnityEngine
 		public TextAsset() : this("") { }
 		public TextAsset(string text) { content = text ?? ""; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
 	}
 }
 

@@ -28,8 +28,6 @@ namespace UnityEngine.Events
 			for (int i = 0; i < list.Length; i++) list[i] = calls[i].Key;
 			return list;
 		}
-		public void RemoveAllListeners() { calls.RemoveAll(c => !c.Value); }
-		public int GetPersistentEventCount() { return calls.FindAll(c => c.Value).Count; }
 
 		internal void CopyPersistentFrom(UnityEventBase other, Func<Delegate, Delegate> repoint)
 		{

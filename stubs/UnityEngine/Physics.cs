@@ -28,7 +28,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool isKinematic;
-		public float mass = 1;
 		public void WakeUp() { }
 
 		internal void Step(float dt)
@@ -41,12 +40,9 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		internal Collision(Collider other, Collider self) { collider = other; relativeVelocity = Vector3.zero; }
+		internal Collision(Collider other) { collider = other; }
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; private set; }
 	}
 
 	public enum ConfigurableJointMotion { Locked = 0, Limited = 1, Free = 2 }

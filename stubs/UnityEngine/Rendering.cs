@@ -57,15 +57,13 @@ namespace UnityEngine
 			pixels = new Color[width * height];
 		}
 
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
 
 		// Nothing is rendered: the pixels read are blank.
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
 			for (int y = 0; y < (int)source.height && destY + y < height; y++)
 				for (int x = 0; x < (int)source.width && destX + x < width; x++)
-					pixels[(destY + y) * width + destX + x] = Color.black;
+					pixels[(destY + y) * width + destX + x] = new Color(0, 0, 0);
 		}
 		public void Apply() { }
 
@@ -131,9 +129,7 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	public class Material : Object
@@ -144,9 +140,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material, sharedMaterial;
-		public Material[] materials = new Material[0];
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -154,16 +148,12 @@ namespace UnityEngine
 	public sealed class ParticleSystem : Component
 	{
 		public float emissionRate = 10;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 		public void Simulate(float t) { }
 	}
 
 	// Unity 4's legacy particles.
 	public sealed class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public void Simulate(float t) { }
 	}
 
@@ -171,9 +161,7 @@ namespace UnityEngine
 	{
 		readonly System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0; }
 	}
 
 	public enum DetailRenderMode { GrassBillboard = 0, VertexLit = 1, Grass = 2 }

@@ -74,8 +74,8 @@ namespace UnityEngine
 		public static void SendCollision(Collider a, Collider b, bool enter)
 		{
 			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
-			Deliver(a, message, new Collision(b, a));
-			Deliver(b, message, new Collision(a, b));
+			Deliver(a, message, new Collision(b));
+			Deliver(b, message, new Collision(a));
 		}
 
 		static void Deliver(Collider to, string message, object arg)

@@ -33,15 +33,11 @@ namespace UnityEngine.EventSystems
 	{
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
 	}
 
 	public interface IEventSystemHandler { }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
@@ -53,8 +49,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
-		public Material material;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
@@ -63,21 +57,17 @@ namespace UnityEngine.UI
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
-		public bool preserveAspect;
 	}
 
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
 		public Graphic targetGraphic;
-		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 	}
 
 	public class Button : Selectable
@@ -117,7 +107,6 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class ScrollEvent : UnityEvent<float> { }
 		public ScrollEvent onValueChanged = new ScrollEvent();
-		public float size = 0.2f;
 		[SerializeField] float m_Value;
 		public float value
 		{
@@ -130,8 +119,5 @@ namespace UnityEngine.UI
 	{
 		public RectTransform content;
 		public Vector2 velocity;
-		public Vector2 normalizedPosition;
-		public bool horizontal = true, vertical = true;
-		public void StopMovement() { velocity = Vector2.zero; }
 	}
 }
