@@ -16,16 +16,12 @@ public class EconomyTests : HostTest
 	{
 		StartDriving();
 		Stats.Cash = cash;
-		Run("enter " + Tractor + "/Hook Farm01/Level/BoxTrailer/Hook", "click " + Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Attach");
+		Hitch("BoxTrailer");
 	}
 
 	void Load(params DynamicObject.DynamicObjectType[] types)
 	{
-		foreach (var type in types)
-		{
-			var item = (DynamicObject)Object.Instantiate(VR_GameSystem.Inst.GC.itemContents.gameItems.First(i => i.itemPrefab.type == type).itemPrefab);
-			Cargo.QuickLoad(item.ofp);
-		}
+		foreach (var type in types) Load(Cargo, type, 1);
 	}
 
 	[Fact]

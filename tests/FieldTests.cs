@@ -11,11 +11,6 @@ public class FieldTests : HostTest
 
 	FarmField TheField { get { return Find<FarmField>(Field); } }
 
-	void Hitch(string vehicle)
-	{
-		Run("enter " + Tractor + "/Hook Farm01/Level/" + vehicle + "/Hook", "click " + Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Attach");
-	}
-
 	[Fact]
 	public void FieldShowsItsStatusAndIsPlowedAndHarvested()
 	{

@@ -37,6 +37,20 @@ public abstract class HostTest
 
 	protected const string Tractor = "Farm01/Level/Tractor(Clone)";
 
+	/// <summary>Hitches a level vehicle to the tractor, as the hook trigger and the attach button do.</summary>
+	protected ObjectCarrier Hitch(string vehicle)
+	{
+		Run("enter " + Tractor + "/Hook Farm01/Level/" + vehicle + "/Hook", "click Canvas/GameGUI/VehiclePanel/AttachmentPanel/AttachmentGUI/Attach");
+		return Find<ObjectCarrier>("Farm01/Level/" + vehicle);
+	}
+
+	/// <summary>Puts new items of the game's item list onto a carrier.</summary>
+	protected void Load(ObjectCarrier carrier, DynamicObject.DynamicObjectType type, int count)
+	{
+		DynamicObject prefab = VR_GameSystem.Inst.GC.itemContents.gameItems.First(i => i.itemPrefab.type == type).itemPrefab;
+		for (int i = 0; i < count; i++) carrier.QuickLoad(((DynamicObject)Object.Instantiate(prefab)).ofp);
+	}
+
 	protected void Run(params string[] commands)
 	{
 		foreach (string c in commands) host.Execute(c);

@@ -32,18 +32,6 @@ public class MissionTests : HostTest
 		log.Clear();
 	}
 
-	ObjectCarrier Hitch(string vehicle)
-	{
-		Run("enter " + Tractor + "/Hook Farm01/Level/" + vehicle + "/Hook", "click " + Attach);
-		return Find<ObjectCarrier>("Farm01/Level/" + vehicle);
-	}
-
-	void Load(ObjectCarrier carrier, DynamicObject.DynamicObjectType type, int count)
-	{
-		DynamicObject prefab = VR_GameSystem.Inst.GC.itemContents.gameItems.First(i => i.itemPrefab.type == type).itemPrefab;
-		for (int i = 0; i < count; i++) carrier.QuickLoad(((DynamicObject)Object.Instantiate(prefab)).ofp);
-	}
-
 	[Fact]
 	public void FirstHarvestListsItsObjectivesAndIsWonWhenThePrimariesAreDone()
 	{

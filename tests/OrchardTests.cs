@@ -9,17 +9,10 @@ public class OrchardTests : HostTest
 	const string Orchard = "Farm01/Level/Orchard/";
 	const string Pasture = "Farm01/Level/Pasture/";
 
-	ObjectCarrier Hitch(string trailer)
+	new ObjectCarrier Hitch(string trailer)
 	{
 		StartDriving();
-		Run("enter " + Tractor + "/Hook Farm01/Level/" + trailer + "/Hook", "click " + Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Attach");
-		return Find<ObjectCarrier>("Farm01/Level/" + trailer);
-	}
-
-	void Load(ObjectCarrier carrier, DynamicObject.DynamicObjectType type, int count)
-	{
-		DynamicObject prefab = VR_GameSystem.Inst.GC.itemContents.gameItems.First(i => i.itemPrefab.type == type).itemPrefab;
-		for (int i = 0; i < count; i++) carrier.QuickLoad(((DynamicObject)Object.Instantiate(prefab)).ofp);
+		return base.Hitch(trailer);
 	}
 
 	void DriveTo(string path)
