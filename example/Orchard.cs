@@ -151,6 +151,9 @@ namespace FarmGame.Host
 			Set(cattle, "plantUIPrefab", cattlePlantUiPrefab);
 			Set(cattle, "gameCattlePrefab", gameCattlePrefab);
 			cattle.ReloadSpots();
+			CattleEventInfo info = Add<CattleEventInfo>(pasture);
+			info.type = CattleEventInfo.CattleEventType.TET_VEHICE_ENTER;
+			info.area = cattle;
 		}
 	}
 }

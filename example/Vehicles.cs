@@ -57,6 +57,12 @@ namespace FarmGame.Host
 			slot.disconnectSound = Clip("HookDisconnect");
 			slot.vehicle = tractor;
 			tractor.attachmentSlot = slot;
+			GameObject dust = Obj("Dust", tractor.transform);
+			RigidbodyBasedParticleEmission emission = Add<RigidbodyBasedParticleEmission>(dust);
+			emission.targetRigidbody = tractor.GetComponent<Rigidbody>();
+			emission.targetParticleSystem = Add<ParticleSystem>(dust);
+			emission.maxEmission = 20;
+			Add<Initializer>(dust).OnEnableEvent.AddListener(emission.Enable);
 			MinimapDynamicIcon icon = Add<MinimapDynamicIcon>(tractor.gameObject);
 			icon.iconPrefab = mapIconPrefab;
 			icon.setAsMainIcon = true;

@@ -72,6 +72,7 @@ public class VehicleTests : HostTest
 
 		Run("set " + Gui + "Joystick/Vertical 1", "wait 2");
 		Assert.True(int.Parse(TextAt(Gui + "SpeedStats/Text")) > 20);
+		Assert.True(Find<ParticleSystem>(Tractor + "/Dust").emissionRate > 10);
 		Assert.True(movement.transform.position.z > 5);
 		Assert.True(int.Parse(TextAt(Gui + "FuelStats/Text")) < 99);
 
