@@ -7,14 +7,12 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 
 	public class Object
 	{
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] internal bool dontDestroyOnLoad;
 		[NonSerialized] string objectName = "";
-		[NonSerialized] public HideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value ?? ""; } }
 
@@ -206,7 +204,6 @@ namespace UnityEngine
 			if (obj is GameObject || obj is Component) StandInHost.QueueDestroy(obj, t);
 			else obj.destroyed = true;
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) StandInHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			if (IsNull(target)) return;
@@ -241,8 +238,4 @@ namespace UnityEngine
 		}
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return Activator.CreateInstance<T>(); }
-	}
 }
