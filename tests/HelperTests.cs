@@ -153,8 +153,10 @@ public class HelperTests : HostTest
 		Assert.False(Active("Canvas/GameGUI/Hint"));
 
 		Run("enter Farm01/Level/Field " + Tractor, "wait 0.1", "set Canvas/GameGUI/Joystick/Vertical 1");
-		Assert.NotNull(GameObject.Find("Farm01/Level/AppleCrate"));
+		Object.Instantiate(VR_GameSystem.Inst.GC.itemContents.gameItems[0].itemPrefab);
+		Assert.NotNull(GameObject.Find("AppleCrate(Clone)"));
 		Run("click Canvas/GameGUI/AbandonPanel/Abandon");
+		Assert.Null(GameObject.Find("AppleCrate(Clone)"));
 		Assert.False(Find<Transform>("Canvas/GameGUI/FarmFieldStatus/Panel").gameObject.activeSelf);
 		Assert.Equal(0f, Find<Slider>("Canvas/GameGUI/Joystick/Vertical").value);
 	}
