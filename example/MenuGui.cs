@@ -80,6 +80,7 @@ namespace FarmGame.Host
 			slot.text = button.transform.Find("Text").GetComponent<Text>();
 			slot.languageSystem = languages;
 			button.onClick.AddListener(slot.WczytajZapis);
+			button.onClick.AddListener(gs.missions.LoadFarmsStatus);
 			button.onClick.AddListener(() => slot.SetUsed(true));
 			button.onClick.AddListener(() => sounds.PlayMenu(0));
 			button.onClick.AddListener(() => slots.SetActive(false));

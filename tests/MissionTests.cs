@@ -76,6 +76,12 @@ public class MissionTests : HostTest
 		Assert.Contains("[sound] MissionDone", log);
 		Assert.True(PlayerPrefsX.GetBool("FirstHarvest1"));
 		Assert.True(Active(Gui + "MissionWinPanel"));
+
+		Start();
+		Assert.False(VR_GameSystem.Inst.missions.GetFarm(0).missions[0].Done);
+		Run("click Canvas/MenuGUI/Slots/Slot1");
+		Assert.True(VR_GameSystem.Inst.missions.GetFarm(0).missions[0].Done);
+		Assert.False(VR_GameSystem.Inst.missions.GetFarm(0).missions[1].Done);
 	}
 
 	[Fact]
