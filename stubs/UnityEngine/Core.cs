@@ -144,7 +144,7 @@ namespace UnityEngine
 				string value = pair.Value is float ? ((float)pair.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : pair.Value.ToString();
 				sb.Append(kind).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
-			File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+			File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
 		}
 
 		static void Set(string key, object value) { Values[key] = value; Write(); }
