@@ -31,12 +31,8 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { StandInHost.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { StandInHost.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { StandInHost.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { StandInHost.CancelInvokes(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StandInHost.StartCoroutine(this, routine); }
-		public void StopCoroutine(Coroutine routine) { StandInHost.StopCoroutines(this, routine); }
-		public void StopCoroutine(IEnumerator routine) { StandInHost.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { StandInHost.StopCoroutines(this, null); }
 	}
 
 	public class YieldInstruction { }

@@ -392,18 +392,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, object key)
-		{
-			foreach (Coroutine co in coroutines.ToArray())
-			{
-				if (co.owner == (object)mb && (key == null || key == (object)co || key == co.routine))
-				{
-					co.done = true;
-					coroutines.Remove(co);
-				}
-			}
-		}
-
 		static void Step(Coroutine co)
 		{
 			stepFrame[co] = frameCount;
