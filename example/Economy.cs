@@ -18,7 +18,7 @@ namespace FarmGame.Host
 			GameObject loaderUi = Ui("LoadUI", prefabs.transform);
 			ObjectSlotLoader loader = Add<ObjectSlotLoader>(loaderUi);
 			Button("Load", loaderUi.transform, "Load", loader.Load);
-			loader.onHide.AddListener(() => Object.Destroy(loaderUi));
+			loader.onHide.AddListener(Add<ObjectDestroyer>(loaderUi).DestroyObject);
 
 			var gameItems = new List<GameItem>();
 			foreach (DynamicObject.DynamicObjectType type in System.Enum.GetValues(typeof(DynamicObject.DynamicObjectType)))

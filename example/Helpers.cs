@@ -127,7 +127,6 @@ namespace FarmGame.Host
 
 			GameTerrain terrain = Add<GameTerrain>(Obj("Terrain", level.transform));
 			terrain.terrainSlices = new[] { TerrainSlice(terrain, 0), TerrainSlice(terrain, 1) };
-			gs.GC.terrain.terrain = terrain;
 			TerrainTextureChanger changer = Add<TerrainTextureChanger>(tools);
 			changer.gt = terrain;
 			changer.swapFrom = 0;
@@ -151,7 +150,7 @@ namespace FarmGame.Host
 			areaTest.collider.size = new Vector3(10, 2, 6);
 			areaTest.colliderDistance = 2;
 			Add<CollisionAreaTarget>(Obj("AreaTarget", tools.transform, new Vector3(0, 0, -30)));
-			Add<SphereCollider>(tools.transform.Find("AreaTarget").gameObject);
+			Add<BoxCollider>(tools.transform.Find("AreaTarget").gameObject);
 
 			GameObject coin = Obj("Coin", level.transform, new Vector3(5, 0, 5));
 			Add<BoxCollider>(coin);

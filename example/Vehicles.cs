@@ -38,7 +38,6 @@ namespace FarmGame.Host
 			movement.vehicleBody = body;
 			movement.carControl = Add<CarControl>(go);
 			movement.externalInput = Add<CarExternalInput>(go);
-			movement.externalInput.car = movement.carControl;
 			movement.smokeParticleSystem = Add<ParticleSystem>(Obj("Smoke", go.transform));
 			vehicle.vehicleMovement = movement;
 			Add<VehicleCollision>(go);
@@ -125,8 +124,6 @@ namespace FarmGame.Host
 		static FarmFieldWorker Worker(GameObject go, DynamicObject.DynamicObjectType harvest)
 		{
 			FarmFieldWorker worker = Add<FarmFieldWorker>(go);
-			Set(worker, "workRate", 0.1f);
-			Set(worker, "harvestAmount", 0.25f);
 			Set(worker, "harvestPrefab", items[harvest]);
 			return worker;
 		}

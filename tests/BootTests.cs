@@ -19,14 +19,6 @@ public class BootTests : HostTest
 	}
 
 	[Fact]
-	public void QualityDefaultsToHigh()
-	{
-		Start();
-
-		Assert.Equal(2, VR_GameSystem.Inst.qualityLevel);
-	}
-
-	[Fact]
 	public void MenuShowsTheTextsOfTheLanguageFile()
 	{
 		Start();

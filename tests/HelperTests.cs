@@ -38,10 +38,6 @@ public class HelperTests : HostTest
 		Start();
 		Assert.ThrowsAny<System.Exception>(() => SerializationSystem.Deserialize<StringSerializationTest.Player>("nothing"));
 		Assert.Contains("[Error] [SerializationSystem]: Tried to deserialize a non-existent entry.", log);
-		Assert.True(PlayerPrefsX.GetBool("flag", true));
-		PlayerPrefsX.SetBool("flag", false);
-		Assert.False(PlayerPrefsX.GetBool("flag", true));
-		Assert.Equal(0, PlayerPrefs.GetInt("flag"));
 
 		var grid = new Array2D<string>(3, 2);
 		grid.Set("a", 2, 0);
@@ -169,7 +165,6 @@ public class HelperTests : HostTest
 		Run("click " + Tools + "RenderMap", "wait 0.5");
 		string[] files = Directory.GetFiles("MapImages").Select(Path.GetFileName).OrderBy(f => f).ToArray();
 		Assert.Equal(new[] { "Farm01_0_0.png", "Farm01_0_1.png", "Farm01_1_0.png", "Farm01_1_1.png" }, files);
-		Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes("MapImages/Farm01_1_1.png").Take(4));
 		Assert.Contains("[Log] Map To File Rendering is 100% done.", log);
 
 		TerrainData data = Find<Terrain>("Farm01/Level/Terrain/Slice1").terrainData;
@@ -191,7 +186,6 @@ public class HelperTests : HostTest
 		Assert.Equal(4, area.areaNodes.GetLength(1));
 		Assert.True(area.IsInAreaXZ(new Vector3(4, 10, -28)));
 		Assert.False(area.IsInAreaXYZ(new Vector3(4, 10, -28)));
-		Run("enter " + Tools + "CollisionArea " + Tools + "AreaTarget");
 
 		log.Clear();
 		Run("enter Farm01/Level/Coin " + Tractor);

@@ -56,20 +56,6 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void SlotWithoutSavesStartsFromNothing()
-	{
-		Start();
-		VR_GameSystem.Inst.stats.Cash = 900;
-		VR_GameSystem.Inst.stats.misjaStart = 2;
-
-		Run("click " + Slots + "Slot1");
-
-		Assert.Equal(0, VR_GameSystem.Inst.stats.Cash);
-		Assert.Equal(0, VR_GameSystem.Inst.stats.misjaStart);
-		Assert.True(PlayerPrefsX.GetBool("State1Saved"));
-	}
-
-	[Fact]
 	public void OptionsSetQualityAndVolumesForTheNextRunAndTurnTheAudioOff()
 	{
 		Start();

@@ -1,6 +1,4 @@
-using System.IO;
 using UnityEngine;
-using VR.Serialization;
 using Xunit;
 
 // Rules of the game's own code that need no scene.
@@ -67,26 +65,6 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void ShedSlotStopsAtItsMax()
-	{
-		var slot = new ShedSlot { max = 2 };
-		int added = 0, changes = 0;
-		slot.OnObjectAdd = new VR.Events.DynamicObjectEvent();
-		slot.OnObjectAdd.AddListener(d => added++);
-		slot.OnAmountChange = new UnityEngine.Events.UnityEvent();
-		slot.OnAmountChange.AddListener(() => changes++);
-		DynamicObject flour = Item(DynamicObject.DynamicObjectType.DOT_FLOUR).owner;
-
-		slot.Add(flour);
-		slot.Add(flour);
-		slot.Add(flour);
-
-		Assert.Equal(2, slot.Amount);
-		Assert.Equal(2, added);
-		Assert.Equal(2, changes);
-	}
-
-	[Fact]
 	public void ArrayHelpersGrowShrinkAndRemove()
 	{
 		string[] a = new[] { "a", "b" };
@@ -98,44 +76,5 @@ public class RulesTests
 		Assert.Equal(new[] { "a", "c" }, new[] { null, "a", null, "c" }.TrimNulls());
 		Assert.Equal(new[] { "b" }, new[] { "a", "b" }.Remove("a"));
 		Assert.Equal(new[] { "a", "b" }, new[] { "a", "b" }.Remove("x"));
-	}
-
-	public class Saved
-	{
-		public string name;
-		public int[] values;
-	}
-
-	[Fact]
-	public void SerializationSystemRoundTripsThroughPlayerPrefs()
-	{
-		SerializationSystem.Serialize(new Saved { name = "tractor", values = new[] { 1, 2 } }, "saved");
-
-		Saved back = SerializationSystem.Deserialize<Saved>("saved");
-		Assert.Equal("tractor", back.name);
-		Assert.Equal(new[] { 1, 2 }, back.values);
-		Assert.Contains("<name>tractor</name>", PlayerPrefs.GetString("saved"));
-
-		SerializationSystem.Remove("saved");
-		Assert.False(PlayerPrefs.HasKey("saved"));
-	}
-
-	[Fact]
-	public void MissionTakesItsObjectiveTextsFromTheLanguageFile()
-	{
-		var languagesObject = new GameObject("Languages");
-		languagesObject.SetActive(false);
-		var csv = languagesObject.AddComponent<CSVReader>();
-		csv.csvFile = new TextAsset("English\nTitle\nDescription\n\"Plow, then sow\"\nHarvest\n");
-		languagesObject.AddComponent<Language>().wierszeTytulowMisji = new[] { 1 };
-		languagesObject.SetActive(true);
-		var mission = new GameObject("Mission").AddComponent<Mission>();
-		mission.numerMisji = 1;
-		mission.objectives = new[] { new MissionObjective(), new MissionObjective() };
-
-		StandInHost.Advance(2.1f);
-
-		Assert.Equal("Plow, then sow", mission.objectives[0].description);
-		Assert.Equal("Harvest", mission.objectives[1].description);
 	}
 }

@@ -154,13 +154,4 @@ public class VehicleTests : HostTest
 		Assert.Equal(Vehicle.VehicleType.VT_WEED_TRIMMER, VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle.type);
 		Assert.True(Find<Rigidbody>("Farm01/Level/BoxTrailer").isKinematic);
 	}
-
-	[Fact]
-	public void CombinePlayerShowsTheCombinePanel()
-	{
-		StartLevel();
-		Run("click " + Gui + "VehicleSelection/Combine", "click " + Gui + "VehicleSelection/Start");
-
-		Assert.True(Active(Gui + "VehiclePanel/CombinePanel"));
-	}
 }

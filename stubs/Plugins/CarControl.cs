@@ -5,9 +5,9 @@ using UnityEngine;
 public class CarControl : MonoBehaviour
 {
 	public float airDrag = 2f;
-	public float motorAcceleration = 20f;
-	public float brakeDeceleration = 12f;
-	public float steerSpeed = 60f;
+	const float motorAcceleration = 20f;
+	const float brakeDeceleration = 12f;
+	const float steerSpeed = 60f;
 
 	[HideInInspector] public float steerInput, motorInput, brakeInput;
 

@@ -31,7 +31,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float fixedDeltaTime { get; set; }
 		public static float time { get; private set; }
 		public static float timeScale { get; set; }
@@ -41,7 +40,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			deltaTime = unscaledDeltaTime = StandInHost.FrameTime;
+			deltaTime = StandInHost.FrameTime;
 			fixedDeltaTime = StandInHost.FrameTime;
 			time = 0;
 			realtimeSinceStartup = 0;
@@ -50,7 +49,6 @@ namespace UnityEngine
 
 		internal static void Tick(float dt)
 		{
-			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 			realtimeSinceStartup += dt;
@@ -73,13 +71,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
-		public static bool isQuitting { get; private set; }
 
-		public static void Quit()
-		{
-			isQuitting = true;
-			StandInHost.Print("[Application] Quit");
-		}
+		public static void Quit() { StandInHost.Print("[Application] Quit"); }
 
 		// No browser here: the address is printed.
 		public static void OpenURL(string url) { StandInHost.Print("[Application] OpenURL " + url); }
@@ -211,16 +204,10 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public static class SceneManager
-	{
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return Application.LoadLevelAsync(sceneName); }
-	}
+	public static class SceneManager { }
 }
 
 namespace UnityEngine.VR
 {
-	public static class VRSettings
-	{
-		public static bool enabled { get { return false; } set { } }
-	}
+	public static class VRSettings { }
 }

@@ -181,17 +181,6 @@ namespace UnityEngine
 			if (target == null) return d;
 			object mapped;
 			if (map.TryGetValue(target, out mapped)) return Delegate.CreateDelegate(d.GetType(), mapped, d.Method);
-			if (target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
-			{
-				object closure = CloneMethod.Invoke(target, null);
-				bool changed = false;
-				foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					object v = f.GetValue(target);
-					if (v != null && map.TryGetValue(v, out mapped)) { f.SetValue(closure, mapped); changed = true; }
-				}
-				if (changed) return Delegate.CreateDelegate(d.GetType(), closure, d.Method);
-			}
 			return d;
 		}
 

@@ -17,12 +17,6 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-	}
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;

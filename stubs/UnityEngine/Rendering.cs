@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public float orthographicSize = 5, depth, aspect = 16f / 9f, fieldOfView = 60;
+		public float orthographicSize = 5, depth, aspect = 16f / 9f;
 		public bool orthographic;
 		public int cullingMask = -1;
 		public RenderTexture targetTexture;
@@ -140,7 +140,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public Material material, sharedMaterial;
+		public Material material;
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -243,7 +243,6 @@ namespace UnityEngine
 
 	public class GUIStyle
 	{
-		public int fontSize;
 		public FontStyle fontStyle;
 		public GUIStyleState normal = new GUIStyleState();
 	}

@@ -356,11 +356,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.target == (object)mb && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return invokes.Exists(i => i.target == (object)mb && (method == null || i.method == method));
-		}
-
 		static void Invokes()
 		{
 			foreach (Invocation i in invokes.ToArray())

@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float alpha = 1;
 		public bool interactable = true;
-		public bool blocksRaycasts = true;
 	}
 
 	public sealed class Canvas : Behaviour { }
@@ -80,18 +79,13 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
-		public RectTransform fillRect, handleRect;
+		public RectTransform fillRect;
 		public bool wholeNumbers;
 		[SerializeField] float m_MinValue, m_MaxValue = 1, m_Value;
 
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
 		public float value { get { return m_Value; } set { Set(value); } }
-		public float normalizedValue
-		{
-			get { return m_MaxValue == m_MinValue ? 0 : (m_Value - m_MinValue) / (m_MaxValue - m_MinValue); }
-			set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-		}
 
 		void Set(float v)
 		{
@@ -105,14 +99,8 @@ namespace UnityEngine.UI
 
 	public class Scrollbar : Selectable
 	{
-		[Serializable] public class ScrollEvent : UnityEvent<float> { }
-		public ScrollEvent onValueChanged = new ScrollEvent();
 		[SerializeField] float m_Value;
-		public float value
-		{
-			get { return m_Value; }
-			set { float v = Mathf.Clamp01(value); if (v != m_Value) { m_Value = v; onValueChanged.Invoke(v); } }
-		}
+		public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
 	}
 
 	public class ScrollRect : UIBehaviour

@@ -3,5 +3,4 @@ using UnityEngine;
 //Holds the game's terrain
 public class TerrainContents : MonoBehaviour
 {
-    public GameTerrain terrain;
 }
