@@ -129,10 +129,10 @@ namespace FarmGame.Host
 			Text cargo = Label("Cargo", shop.transform);
 			Set(shopPanel, "trailerText", cargo);
 			var shopItems = new List<ShopItemPanel>();
-			foreach (var entry in new[] { (DynamicObject.DynamicObjectType.DOT_APPLE_CRATE, 100, 150), (DynamicObject.DynamicObjectType.DOT_FERTILIZER_SACK, 50, 20),
-				(DynamicObject.DynamicObjectType.DOT_SEEDLING, 80, 30), (DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS, 40, 60),
-				(DynamicObject.DynamicObjectType.DOT_BUG_REPELLENT, 60, 20), (DynamicObject.DynamicObjectType.DOT_FLOUR, 90, 120),
-				(DynamicObject.DynamicObjectType.DOT_COW, 1000, 800) })
+			foreach (var entry in new[] { (DynamicObject.DynamicObjectType.DOT_APPLE_CRATE, 100, 80), (DynamicObject.DynamicObjectType.DOT_FERTILIZER_SACK, 50, 20),
+				(DynamicObject.DynamicObjectType.DOT_SEEDLING, 80, 30), (DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS, 40, 20),
+				(DynamicObject.DynamicObjectType.DOT_BUG_REPELLENT, 60, 20), (DynamicObject.DynamicObjectType.DOT_FLOUR, 90, 70),
+				(DynamicObject.DynamicObjectType.DOT_FODDER, 30, 10), (DynamicObject.DynamicObjectType.DOT_COW, 1000, 800) })
 			{
 				ShopItemPanel item = Add<ShopItemPanel>(Ui(items[entry.Item1].name, shop.transform));
 				item.objectType = entry.Item1;

@@ -23,7 +23,7 @@ namespace FarmGame.Host
 
 		static void BuildLevelVehicles()
 		{
-			Vehicle tractor = Tractor("Tractor", level.transform, new Vector3(0, 0, 0));
+			Tractor("Tractor", level.transform, new Vector3(0, 0, 0));
 			VehicleTrailer trailer = Trailer("BoxTrailer", level.transform, new Vector3(0, 0, -6), global::Vehicle.VehicleType.VT_BOX_TRAILER, "Box trailer");
 			BuildLevelEconomy(trailer);
 			VehicleTrailer animals = Trailer("AnimalTrailer", level.transform, new Vector3(-6, 0, -6), global::Vehicle.VehicleType.VT_ANIMAL_TRAILER, "Animal trailer");
@@ -32,27 +32,7 @@ namespace FarmGame.Host
 			Tool("WeedTrimmer", level.transform, new Vector3(12, 0, -6), global::Vehicle.VehicleType.VT_WEED_TRIMMER, "Weed trimmer");
 			GoodsVehicle("FertilizerDispenser", new Vector3(18, 0, -6), global::Vehicle.VehicleType.VT_FERTILIZER_DISPENSER, "Fertilizer dispenser", DynamicObject.DynamicObjectType.DOT_FERTILIZER_SACK);
 			GoodsVehicle("Sprinkler", new Vector3(24, 0, -6), global::Vehicle.VehicleType.VT_SPRINKLER, "Sprinkler", DynamicObject.DynamicObjectType.DOT_WATER, DynamicObject.DynamicObjectType.DOT_BUG_REPELLENT);
-			GoodsVehicle("GrainDispenser", new Vector3(30, 0, -6), global::Vehicle.VehicleType.VT_GRAIN_DISPENSER, "Grain dispenser", DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
-
-			// The camera rig follows the tractor; the thumb joystick turns its orbiter.
-			GameObject rig = Obj("CameraRig", level.transform);
-			ObjectFollower follower = Add<ObjectFollower>(rig);
-			follower.target = tractor.transform;
-			follower.followPosition = follower.followPosX = follower.followPosY = follower.followPosZ = true;
-			follower.followAngle = follower.followAngY = follower.dampAngle = true;
-			GameObject orbiter = Obj("Orbiter", rig.transform);
-			ControllableObjectOrbiter orbit = Add<ControllableObjectOrbiter>(orbiter);
-			orbit.minXAngle = 5;
-			orbit.maxXAngle = 60;
-			orbit.angleSpeed = 90;
-			Set(orbit, "angleOffset", new Vector3(20, 0, 0));
-			GameObject camera = Obj("Camera", orbiter.transform, new Vector3(0, 3, -10));
-			Add<Camera>(camera);
-			Add<MainCameraSetter>(camera);
-			joystickThumb.joystickTarget = orbit;
-			SimpleFollower sun = Add<SimpleFollower>(Obj("Sun", level.transform));
-			sun.target = tractor.transform;
-			sun.posOffset = new Vector3(0, 50, 0);
+			GoodsVehicle("GrainDispenser", new Vector3(30, 0, -6), global::Vehicle.VehicleType.VT_GRAIN_DISPENSER, "Grain dispenser", DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS, DynamicObject.DynamicObjectType.DOT_FODDER);
 
 			GameObject garage = Obj("Garage", level.transform, new Vector3(-20, 0, 0));
 			Add<BoxCollider>(garage).isTrigger = true;
@@ -64,10 +44,12 @@ namespace FarmGame.Host
 			DistanceObjectOccluder occluder = Add<DistanceObjectOccluder>(fences);
 			for (int i = 0; i < 3; i++) Obj("Fence" + i, fences.transform, new Vector3(0, 0, 40 * i));
 			occluder.SetChildrenAsOccludees();
-			occluder.target = tractor.transform;
 			occluder.distance = 30;
 			occluder.frequency = 0.5f;
-			Add<MainCameraChangeListener>(fences).OnCameraChange.AddListener(cam => occluder.SetTarget(cam.transform));
+			// The fences and the thumb joystick follow the main camera: the driven vehicle's rig.
+			MainCameraChangeListener cameraListener = Add<MainCameraChangeListener>(fences);
+			cameraListener.OnCameraChange.AddListener(cam => occluder.SetTarget(cam.transform));
+			cameraListener.OnCameraChange.AddListener(cam => joystickThumb.joystickTarget = cam.GetComponentInParent<ControllableObjectOrbiter>());
 		}
 	}
 }

@@ -57,7 +57,7 @@ namespace FarmGame.Host
 			goods.supportedTypes = new[]
 			{
 				DynamicObject.DynamicObjectType.DOT_UNKNOWN, DynamicObject.DynamicObjectType.DOT_FERTILIZER_SACK, DynamicObject.DynamicObjectType.DOT_WATER,
-				DynamicObject.DynamicObjectType.DOT_BUG_REPELLENT, DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS,
+				DynamicObject.DynamicObjectType.DOT_BUG_REPELLENT, DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS, DynamicObject.DynamicObjectType.DOT_FODDER,
 			};
 			goods.defaultGoodsSprite = Sprite("Goods");
 			goods.contentPanel = Ui("Content", goods.transform);

@@ -11,6 +11,8 @@ namespace FarmGame.Host
 		{
 			gameGui = Inactive(Ui("GameGUI", canvas.transform));
 			gs.Gui.GameGUI = gameGui;
+			Text cash = Label("Cash", gameGui.transform);
+			Add<SimpleCashTextUpdater>(cash.gameObject).cashText = cash;
 			Add<AbandonPanel>(Ui("AbandonPanel", gameGui.transform));
 			Button("Abandon", gameGui.transform.Find("AbandonPanel"), "Abandon");
 			gs.Gui.ShopButton = Inactive(Button("ShopButton", gameGui.transform, "Shop").gameObject);
@@ -154,6 +156,7 @@ namespace FarmGame.Host
 			Button("ZoomIn", go.transform, "+", () => minimap.ScaleMultiplier(2));
 			Button("ZoomOut", go.transform, "-", () => minimap.ScaleMultiplier(0.5f));
 			Button("Wider", go.transform, "<>", () => minimap.ScaleDelta(0.5f));
+			Button("Reset", go.transform, "1:1", () => minimap.ScaleSet(1));
 		}
 	}
 }

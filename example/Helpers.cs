@@ -73,6 +73,12 @@ namespace FarmGame.Host
 			tweaker.targetRectTransform = banner;
 			Set(tweaker, "normalTransformData", new RectTransformData { anchoredPosition = new Vector2(0, 0), sizeDelta = new Vector2(300, 60), anchorMin = new Vector2(0.5f, 0), anchorMax = new Vector2(0.5f, 0), pivot = new Vector2(0.5f, 0) });
 			Set(tweaker, "adsTransformData", new RectTransformData { anchoredPosition = new Vector2(0, 100), sizeDelta = new Vector2(300, 60), anchorMin = new Vector2(0.5f, 0), anchorMax = new Vector2(0.5f, 0), pivot = new Vector2(0.5f, 0) });
+			Button("ShowAdsTweaker", panel.transform, "Ads tweaker", () => tweaker.gameObject.SetActive(true));
+			Button("HideAdsTweaker", panel.transform, "No ads tweaker", () => tweaker.gameObject.SetActive(false));
+			Button("SetAdsPosition", tweaker.transform, "Ads position", tweaker.SetAdsPosition);
+			Button("SetNormalPosition", tweaker.transform, "Normal position", tweaker.SetNormalPosition);
+			Button("SaveAdsPosition", tweaker.transform, "Save ads position", tweaker.SaveAdsPosition);
+			Button("SaveNormalPosition", tweaker.transform, "Save normal position", tweaker.SaveNormalPosition);
 
 			RectTransform dragged = (RectTransform)Image("Dragged", panel.transform).transform;
 			Add<UIDragTest>(Ui("DragHandle", panel.transform)).target = dragged;
@@ -112,6 +118,10 @@ namespace FarmGame.Host
 			Button abandon = gameGui.transform.Find("AbandonPanel/Abandon").GetComponent<Button>();
 			abandon.onClick.AddListener(reset.restartujPanele);
 			abandon.onClick.AddListener(gameGui.transform.Find("AbandonPanel").GetComponent<AbandonPanel>().AbandonMission);
+			// A won mission leads on: the farm window's next mission is saved, and the level ends as on Abandon.
+			GameObject winPanel = gameGui.transform.Find("MissionWinPanel").gameObject;
+			Button("Next", winPanel.transform, "Next", menuGui.transform.Find("FarmWindow").GetComponent<FarmWindow>().SaveMission,
+				reset.restartujPanele, () => winPanel.SetActive(false), gameGui.transform.Find("AbandonPanel").GetComponent<AbandonPanel>().AbandonMission);
 		}
 
 		// The scene tools of the level, on its tools object.

@@ -1,6 +1,7 @@
 // The host: plays Unity's part. It reads one command a line, delivers it as Unity's input, physics or
 // inspector would, and runs one frame after each; `show` prints the screen as text.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -117,19 +118,32 @@ namespace FarmGame.Host
 			return k;
 		}
 
-		/// <summary>An object by path, as GameObject.Find takes it, or an inactive one by its path from a root.</summary>
+		/// <summary>An object by path, as GameObject.Find takes it, or an inactive one by its path from a root;
+		/// a step NAME#N picks the N-th (from 1) of the same-named objects at that level.</summary>
 		public static GameObject FindObject(string path)
 		{
 			GameObject go = GameObject.Find(path);
 			if (go != null) return go;
-			string[] parts = path.Trim('/').Split(new[] { '/' }, 2);
-			foreach (GameObject root in StandInHost.RootObjects())
+			var roots = new List<Transform>();
+			foreach (GameObject root in StandInHost.RootObjects()) roots.Add(root.transform);
+			Transform t = Walk(roots, path.Trim('/').Split('/'), 0);
+			if (t == null) throw new HostError("no object at " + path);
+			return t.gameObject;
+		}
+
+		// The first match of parts[i..] under one of the level's objects with the step's name, or the N-th one's.
+		static Transform Walk(IEnumerable level, string[] parts, int i)
+		{
+			string name = parts[i];
+			int n = 0, hash = name.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+			foreach (Transform t in level)
 			{
-				if (root.name != parts[0]) continue;
-				Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
-				if (t != null) return t.gameObject;
+				if (t.name != name || --n > 0) continue;
+				Transform found = i + 1 < parts.Length ? Walk(t, parts, i + 1) : t;
+				if (found != null || n == 0) return found;
 			}
-			throw new HostError("no object at " + path);
+			return null;
 		}
 
 		static T Find<T>(string path) where T : Component
@@ -177,7 +191,8 @@ namespace FarmGame.Host
 			Pointer<IPointerUpHandler>(path, Vector2.zero, (h, e) => h.OnPointerUp(e));
 		}
 
-		/// <summary>The object and its children as text: active or not, Text, Slider value, Image colour, Button state.</summary>
+		/// <summary>The object and its children as text: active or not, Text, Slider value, Image colour, Button state;
+		/// the object's own line also gives its position and scale, or a RectTransform's anchored position and size.</summary>
 		public static string Show(GameObject go)
 		{
 			var sb = new StringBuilder();
@@ -185,10 +200,25 @@ namespace FarmGame.Host
 			return sb.ToString().TrimEnd('\n');
 		}
 
+		static string Numbers(params float[] values)
+		{
+			var parts = new string[values.Length];
+			for (int i = 0; i < values.Length; i++) parts[i] = values[i].ToString("0.##", CultureInfo.InvariantCulture);
+			return "(" + string.Join(",", parts) + ")";
+		}
+
 		static void Show(GameObject go, int depth, StringBuilder sb)
 		{
 			sb.Append(' ', depth * 2).Append(go.name);
 			if (!go.activeSelf) sb.Append(" (inactive)");
+			if (depth == 0)
+			{
+				RectTransform rect = go.transform as RectTransform;
+				Vector3 p = go.transform.position, s = go.transform.localScale;
+				if (rect != null) sb.Append(" anchored=").Append(Numbers(rect.anchoredPosition.x, rect.anchoredPosition.y)).Append(" size=").Append(Numbers(rect.sizeDelta.x, rect.sizeDelta.y));
+				else sb.Append(" position=").Append(Numbers(p.x, p.y, p.z));
+				if (s != Vector3.one) sb.Append(" scale=").Append(Numbers(s.x, s.y, s.z));
+			}
 			Text text = go.GetComponent<Text>();
 			if (text != null) sb.Append(" text=\"").Append(text.text).Append('"');
 			Slider slider = go.GetComponent<Slider>();

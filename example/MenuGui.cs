@@ -35,8 +35,10 @@ namespace FarmGame.Host
 			BuildFarmSelection(farmSelection, window, slots);
 			BuildLoadingScreen();
 
-			gs.levelLoader.OnLevelStart.AddListener(gs.missions.StartMission);
+			GameObject vehicleSelection = gameGui.transform.Find("VehicleSelection").gameObject;
 			gs.levelLoader.OnLevelStart.AddListener(() => gameGui.SetActive(true));
+			gs.levelLoader.OnLevelStart.AddListener(() => vehicleSelection.SetActive(true));
+			gs.levelLoader.OnLevelStart.AddListener(gs.missions.StartMission);
 			gs.levelLoader.OnLevelEnd.AddListener(gs.missions.StopMission);
 			gs.levelLoader.OnLevelEnd.AddListener(gs.stats.SaveStats);
 			gs.levelLoader.OnLevelEnd.AddListener(() => gameGui.SetActive(false));

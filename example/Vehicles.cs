@@ -26,7 +26,8 @@ namespace FarmGame.Host
 			return vehicle;
 		}
 
-		// A vehicle the player drives: joystick input to CarExternalInput, CarControl moving its body.
+		// A vehicle the player drives: joystick input to CarExternalInput, CarControl moving its body; its hook,
+		// its minimap icon, and its camera rig and sun that follow it.
 		static Vehicle Driven(string name, Transform parent, Vector3 position, Vehicle.VehicleType type, string vehicleName)
 		{
 			GameObject go = Obj(name, parent, position);
@@ -41,30 +42,53 @@ namespace FarmGame.Host
 			movement.smokeParticleSystem = Add<ParticleSystem>(Obj("Smoke", go.transform));
 			vehicle.vehicleMovement = movement;
 			Add<VehicleCollision>(go);
+			GameObject hook = Obj("Hook", go.transform, new Vector3(0, 0.5f, -2.5f));
+			Add<BoxCollider>(hook).isTrigger = true;
+			AttachmentSlot slot = Add<AttachmentSlot>(hook);
+			slot.hookOwnerRigidbody = body;
+			slot.hookJointPrefab = hookJointPrefab;
+			slot.connectSound = Clip("HookConnect");
+			slot.disconnectSound = Clip("HookDisconnect");
+			slot.vehicle = vehicle;
+			vehicle.attachmentSlot = slot;
+			MinimapDynamicIcon icon = Add<MinimapDynamicIcon>(go);
+			icon.iconPrefab = mapIconPrefab;
+			icon.setAsMainIcon = true;
+			CameraRig(go.transform);
 			return vehicle;
+		}
+
+		// The camera rig follows the vehicle; its camera becomes the main camera, and the thumb joystick turns its orbiter.
+		static void CameraRig(Transform vehicle)
+		{
+			GameObject rig = Obj("CameraRig", vehicle);
+			ObjectFollower follower = Add<ObjectFollower>(rig);
+			follower.target = vehicle;
+			follower.followPosition = follower.followPosX = follower.followPosY = follower.followPosZ = true;
+			follower.followAngle = follower.followAngY = follower.dampAngle = true;
+			GameObject orbiter = Obj("Orbiter", rig.transform);
+			ControllableObjectOrbiter orbit = Add<ControllableObjectOrbiter>(orbiter);
+			orbit.minXAngle = 5;
+			orbit.maxXAngle = 60;
+			orbit.angleSpeed = 90;
+			Set(orbit, "angleOffset", new Vector3(20, 0, 0));
+			GameObject camera = Obj("Camera", orbiter.transform, new Vector3(0, 3, -10));
+			Add<Camera>(camera);
+			Add<MainCameraSetter>(camera);
+			SimpleFollower sun = Add<SimpleFollower>(Obj("Sun", vehicle));
+			sun.target = vehicle;
+			sun.posOffset = new Vector3(0, 50, 0);
 		}
 
 		static Vehicle Tractor(string name, Transform parent, Vector3 position)
 		{
 			Vehicle tractor = Driven(name, parent, position, global::Vehicle.VehicleType.VT_TRACTOR, "Tractor");
-			GameObject hook = Obj("Hook", tractor.transform, new Vector3(0, 0.5f, -2.5f));
-			Add<BoxCollider>(hook).isTrigger = true;
-			AttachmentSlot slot = Add<AttachmentSlot>(hook);
-			slot.hookOwnerRigidbody = tractor.GetComponent<Rigidbody>();
-			slot.hookJointPrefab = hookJointPrefab;
-			slot.connectSound = Clip("HookConnect");
-			slot.disconnectSound = Clip("HookDisconnect");
-			slot.vehicle = tractor;
-			tractor.attachmentSlot = slot;
 			GameObject dust = Obj("Dust", tractor.transform);
 			RigidbodyBasedParticleEmission emission = Add<RigidbodyBasedParticleEmission>(dust);
 			emission.targetRigidbody = tractor.GetComponent<Rigidbody>();
 			emission.targetParticleSystem = Add<ParticleSystem>(dust);
 			emission.maxEmission = 20;
 			Add<Initializer>(dust).OnEnableEvent.AddListener(emission.Enable);
-			MinimapDynamicIcon icon = Add<MinimapDynamicIcon>(tractor.gameObject);
-			icon.iconPrefab = mapIconPrefab;
-			icon.setAsMainIcon = true;
 			return tractor;
 		}
 

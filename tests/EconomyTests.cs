@@ -48,7 +48,8 @@ public class EconomyTests : HostTest
 		Assert.True(Active(Shop + "FertilizerSack/Buy"));
 
 		Run("click " + Shop + "Flour/Sell");
-		Assert.Equal(190, Stats.Cash);
+		Assert.Equal(140, Stats.Cash);
+		Assert.Equal("140", TextAt(Gui + "Cash"));
 		Assert.Equal(DynamicObject.DynamicObjectType.DOT_FLOUR, sold.type);
 		Assert.Equal("Cargo: 1/8", TextAt(Shop + "Cargo"));
 

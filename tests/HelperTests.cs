@@ -97,11 +97,9 @@ public class HelperTests : HostTest
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), glow.color);
 
 		RectTransform banner = Find<RectTransform>(Debug + "Banner");
-		Find<Transform>(Debug + "AdsTweaker").gameObject.SetActive(true);
+		Run("click " + Debug + "ShowAdsTweaker");
 		Assert.Equal(new Vector2(0, 100), banner.anchoredPosition);
-		VR_GameSystem.Inst.Gui.AdsEnabled = false;
-		Find<Transform>(Debug + "AdsTweaker").gameObject.SetActive(false);
-		Find<Transform>(Debug + "AdsTweaker").gameObject.SetActive(true);
+		Run("click " + Debug + "AdsOff", "click " + Debug + "HideAdsTweaker", "click " + Debug + "ShowAdsTweaker");
 		Assert.Equal(new Vector2(0, 0), banner.anchoredPosition);
 		Assert.Equal(new Vector2(300, 60), banner.sizeDelta);
 
@@ -126,7 +124,7 @@ public class HelperTests : HostTest
 	{
 		StartDriving();
 		Assert.True(Active("Canvas/GameGUI/Hint"));
-		Camera levelCamera = Find<Camera>("Farm01/Level/CameraRig/Orbiter/Camera");
+		Camera levelCamera = Find<Camera>(Tractor + "/CameraRig/Orbiter/Camera");
 		Assert.Same(levelCamera, VR_GameSystem.Inst.MainCamera);
 		Assert.Same(levelCamera.transform, Find<DistanceObjectOccluder>("Farm01/Level/Fences").target);
 		Assert.True(Active("Canvas/GameGUI/FuelStats"));
@@ -142,7 +140,7 @@ public class HelperTests : HostTest
 		Run("click Canvas/DebugPanel/ToShed");
 		Vector3 shed = Find<Transform>("Farm01/Level/Shed").position;
 		Assert.Equal(shed + new Vector3(-3, 2, 3), VR_GameSystem.Inst.Player.transform.position);
-		Assert.Equal(shed + new Vector3(-3, 2, -3), Find<Transform>("Farm01/Level/BoxTrailer").position);
+		Assert.Equal(shed + new Vector3(-3, 1.5f, 1), Find<Transform>("Farm01/Level/BoxTrailer").position);
 		Run("wait 2", "click Canvas/DebugPanel/AddEveryItem", "click Canvas/DebugPanel/ForcePlantTree");
 		Assert.Equal(1, VR_GameSystem.Inst.GC.shed.GetItemAmount(DynamicObject.DynamicObjectType.DOT_MILK));
 		Assert.NotNull(Find<TreeSpot>("Farm01/Level/Orchard/TreeSpot [0]").Tree);

@@ -21,6 +21,8 @@ public class MissionTests : HostTest
 		return Object.FindObjectsOfType<MissionObjectiveUI>().First(ui => ui.Objective == objective);
 	}
 
+	int cashAtStart;
+
 	void StartMission(int number)
 	{
 		Start();
@@ -28,6 +30,7 @@ public class MissionTests : HostTest
 		for (int i = 1; i < number; i++) Run("click Canvas/MenuGUI/FarmWindow/NextMission");
 		Run("click Canvas/MenuGUI/FarmWindow/Play", "wait 0.2", "click Canvas/LoadingScreen/Start",
 			"click " + Gui + "VehicleSelection/Tractor", "click " + Gui + "VehicleSelection/Start");
+		cashAtStart = VR_GameSystem.Inst.stats.Cash;
 		VR_GameSystem.Inst.stats.Cash = 0;
 		log.Clear();
 	}
@@ -36,13 +39,16 @@ public class MissionTests : HostTest
 	public void FirstHarvestListsItsObjectivesAndIsWonWhenThePrimariesAreDone()
 	{
 		StartMission(1);
-		Assert.Equal(10, Find<Transform>("Farm01").GetComponentsInChildren<MissionObjectiveProxy>().Select(p => p.objective).Distinct().Count());
+		// Three objectives are met at the start, each paid once.
+		Assert.Equal(3000, cashAtStart);
+		Assert.Equal(10, Find<Transform>("Farm01").GetComponentsInChildren<MissionObjectiveProxy>().Length);
 		Run("click " + Gui + "MissionPanel/Open");
 		Assert.Equal(3, Find<Transform>(Gui + "MissionPanel/Content").GetComponentsInChildren<MissionSeparatorUI>().Length);
 		MissionObjectiveUI[] uis = Find<Transform>(Gui + "MissionPanel/Content").GetComponentsInChildren<MissionObjectiveUI>();
 		Assert.Equal(new[] { "Primary", "Primary", "Primary", "Primary", "Secondary", "Secondary", "Secondary", "Premium", "Premium", "Premium" },
 			uis.Select(u => u.typeText.text));
 		Assert.Equal("Get into a vehicle", uis[0].objectiveDescription.text);
+		Assert.True(uis[0].zaliczony.activeSelf);
 		Assert.True(Objective("Get into a vehicle").Fulfilled);
 		Assert.True(Objective("Fill the tank").Fulfilled);
 
@@ -77,11 +83,19 @@ public class MissionTests : HostTest
 		Assert.True(PlayerPrefsX.GetBool("FirstHarvest1"));
 		Assert.True(Active(Gui + "MissionWinPanel"));
 
+		// The win leads on to the next mission, in this run and the next.
+		Run("click " + Gui + "MissionWinPanel/Next");
+		Assert.True(Active("Canvas/MenuGUI/Slots"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Misja1"));
+		Run("click Canvas/MenuGUI/Slots/Slot1", "click Canvas/MenuGUI/FarmSelection/Play");
+		Assert.Equal("02", TextAt("Canvas/MenuGUI/FarmWindow/MissionNumber"));
+
 		Start();
 		Assert.False(VR_GameSystem.Inst.missions.GetFarm(0).missions[0].Done);
-		Run("click Canvas/MenuGUI/Slots/Slot1");
+		Run("click Canvas/MenuGUI/Slots/Slot1", "click Canvas/MenuGUI/FarmSelection/Play");
 		Assert.True(VR_GameSystem.Inst.missions.GetFarm(0).missions[0].Done);
 		Assert.False(VR_GameSystem.Inst.missions.GetFarm(0).missions[1].Done);
+		Assert.Equal("02", TextAt("Canvas/MenuGUI/FarmWindow/MissionNumber"));
 	}
 
 	[Fact]
@@ -217,6 +231,8 @@ public class MissionTests : HostTest
 		Run("click " + Gui + "MinimapPanel/ZoomOut", "click " + Gui + "MinimapPanel/ZoomOut", "click " + Gui + "MinimapPanel/ZoomOut", "click " + Gui + "MinimapPanel/ZoomOut");
 		Assert.Equal(new Vector2(250, 250), panel.sizeDelta);
 		Run("click " + Gui + "MinimapPanel/Wider");
+		Assert.Equal(new Vector2(500, 500), panel.sizeDelta);
+		Run("click " + Gui + "MinimapPanel/ZoomIn", "click " + Gui + "MinimapPanel/Reset");
 		Assert.Equal(new Vector2(500, 500), panel.sizeDelta);
 
 		RectTransform tractor = Find<RectTransform>(Gui + "MinimapPanel/ScrollRect/Map/Tractor(Clone) MinimapIcon");

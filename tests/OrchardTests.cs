@@ -137,6 +137,15 @@ public class OrchardTests : HostTest
 		Assert.True(adult == null);
 		Assert.True(Find<CattleSpot>(Pasture + "CattleSpot [0]").Cattle == null);
 
+		// Fodder from the shed, spread by the grain dispenser, feeds the young cow.
+		GameCattle young = Find<CattleSpot>(Pasture + "CattleSpot [1]").Cattle;
+		VR_GameSystem.Inst.GC.shed.GetItemSlot(DynamicObject.DynamicObjectType.DOT_FODDER).Amount = 1;
+		Run("click " + Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Detach");
+		base.Hitch("GrainDispenser");
+		Run("enter Farm01/Level/Shed " + Tractor, "click " + Gui + "ShedButton", "click " + Gui + "ShedPanel/Slot9/Withdraw",
+			"enter Cow(Clone) Farm01/Level/GrainDispenser/Sprayer", "set " + Gui + "GoodsUserPanel/Content/Lever/Slider 1", "wait 1");
+		Assert.True(young.FoodAmount > 0);
+
 		Run("leave Farm01/Level/Pasture " + Tractor);
 		Assert.False(Active(Gui + "CattleAreaGUI/Panel"));
 		Assert.Empty(Object.FindObjectsOfType<GameCattleStatusUI>());

@@ -32,9 +32,9 @@ public class VehicleTests : HostTest
 		VehicleGarageButton[] buttons = GarageButtons();
 		Assert.Equal(new[] { "Box trailer", "Ground mixer", "Weed trimmer" }, buttons.Select(b => b.nameText.text));
 		Assert.Equal(new[] { "Trailer", "Ground mixer", "Weed trimmer" }, buttons.Select(b => b.typeText.text));
+		Assert.All(buttons, b => Assert.False(b.lockedImage.activeSelf));
 
-		buttons[0].SpawnVehicle();
-		Run("wait 0.02");
+		Run("click " + Gui + "GaragePanel/Items/Content/GarageButton(Clone)#1/Spawn", "wait 0.02");
 		Transform trailer = Find<Transform>("Farm01/Level/Vehicles/BoxTrailer(Clone)");
 		Assert.Equal(Find<Transform>("Farm01/Level/Garage/SpawnPoint").position, trailer.position);
 		Assert.True(buttons[0].darkenImage.activeSelf);
@@ -44,6 +44,15 @@ public class VehicleTests : HostTest
 		Assert.Null(GameObject.Find("GarageHiderUI(Clone)"));
 		Run("click " + Gui + "GaragePanel/Close", "click " + Gui + "OpenGarage");
 		Assert.False(buttons[0].darkenImage.activeSelf);
+
+		// The choice comes back on the next level start; the Combine has a hook and a minimap icon too.
+		Run("click " + Gui + "AbandonPanel/Abandon", "click Canvas/MenuGUI/Slots/Slot1", "click Canvas/MenuGUI/FarmSelection/Play",
+			"click Canvas/MenuGUI/FarmWindow/Play", "wait 0.2", "click Canvas/LoadingScreen/Start",
+			"click " + Gui + "VehicleSelection/Combine", "click " + Gui + "VehicleSelection/Start");
+		Assert.Equal("Combine(Clone)", VR_GameSystem.Inst.Player.name);
+		Run("enter Farm01/Level/Garage Farm01/Level/BoxTrailer", "enter Farm01/Level/Mill Farm01/Level/Combine(Clone)", "click " + Gui + "MillButton",
+			"enter Farm01/Level/Shed Farm01/Level/Combine(Clone)", "click " + Gui + "ShedButton", "click " + Gui + "ShedPanel/Slot8/Withdraw");
+		Assert.Contains("Combine(Clone) MinimapIcon", Show(Gui + "MinimapPanel"));
 		Assert.Empty(Problems());
 	}
 
@@ -72,6 +81,7 @@ public class VehicleTests : HostTest
 
 		Run("set " + Gui + "Joystick/Vertical 1", "wait 2");
 		Assert.True(int.Parse(TextAt(Gui + "SpeedStats/Text")) > 20);
+		Assert.InRange((Find<Transform>(Tractor + "/CameraRig/Orbiter/Camera").position - movement.transform.position).magnitude, 0, 12);
 		Assert.True(Find<ParticleSystem>(Tractor + "/Dust").emissionRate > 10);
 		Assert.True(movement.transform.position.z > 5);
 		Assert.True(int.Parse(TextAt(Gui + "FuelStats/Text")) < 99);
@@ -106,7 +116,7 @@ public class VehicleTests : HostTest
 		Run("click " + Gui + "PrecisionPanel/Fast");
 		Assert.Equal(drag, car.airDrag);
 
-		Transform orbiter = Find<Transform>("Farm01/Level/CameraRig/Orbiter");
+		Transform orbiter = Find<Transform>(Tractor + "/CameraRig/Orbiter");
 		Run("wait 3");
 		float yaw = orbiter.localEulerAngles.y;
 		Run("press " + Gui + "ThumbJoystick", "drag " + Gui + "ThumbJoystick 50 0", "wait 0.5");
@@ -129,6 +139,11 @@ public class VehicleTests : HostTest
 		Assert.Equal("Ground mixer", TextAt(Tractor + "/Hook/TextMessage(Clone)/Text"));
 		Assert.True(Active(Gui + "VehiclePanel/PlowPanel"));
 		Assert.False(Active(Gui + "VehiclePanel/TrimPanel"));
+		Transform tractor = Find<Transform>(Tractor), mixer = Find<Transform>("Farm01/Level/GroundMixer");
+		Vector3 offset = mixer.position - tractor.position;
+		Run("set " + Gui + "Joystick/Vertical 1", "wait 1", "set " + Gui + "Joystick/Vertical 0");
+		Assert.True(tractor.position.z > 2);
+		Assert.InRange((mixer.position - tractor.position - offset).magnitude, 0, 0.01f);
 
 		FarmField field = Find<FarmField>("Farm01/Level/Field");
 		Run("enter Farm01/Level/Field Farm01/Level/GroundMixer", "click " + Gui + "VehiclePanel/PlowPanel/Activate", "wait 1");

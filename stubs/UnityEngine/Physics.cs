@@ -1,5 +1,5 @@
 // A stand-in of the Unity engine: colliders, rigidbodies and joints. The host sends the trigger and collision
-// messages; a non-kinematic body moves by its velocity each fixed step.
+// messages; a non-kinematic body moves by its velocity each fixed step, and a joint then holds its connected body.
 using System;
 
 namespace UnityEngine
@@ -41,11 +41,35 @@ namespace UnityEngine
 
 	public enum ConfigurableJointMotion { Locked = 0, Limited = 1, Free = 2 }
 
+	// A joint holds its connected body at the pose it had, seen from the joint's own body, when it was connected.
 	public class Joint : Component
 	{
-		public Rigidbody connectedBody;
+		[SerializeField] Rigidbody m_ConnectedBody;
+		Vector3 heldPosition;
+		Quaternion heldRotation;
 		public Vector3 anchor, connectedAnchor;
 		public bool autoConfigureConnectedAnchor = true;
+
+		public Rigidbody connectedBody
+		{
+			get { return m_ConnectedBody; }
+			set
+			{
+				m_ConnectedBody = value;
+				if (value == null) return;
+				heldPosition = transform.InverseTransformPoint(value.transform.position);
+				heldRotation = Quaternion.Inverse(transform.rotation) * value.transform.rotation;
+			}
+		}
+
+		internal void Step()
+		{
+			if (m_ConnectedBody == null) return;
+			m_ConnectedBody.transform.position = transform.TransformPoint(heldPosition);
+			m_ConnectedBody.transform.rotation = transform.rotation * heldRotation;
+			Rigidbody own = GetComponent<Rigidbody>();
+			if (own != null) m_ConnectedBody.velocity = own.velocity;
+		}
 	}
 
 	public struct SoftJointLimit

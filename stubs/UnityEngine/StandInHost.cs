@@ -304,6 +304,7 @@ namespace UnityEngine
 			{
 				foreach (MonoBehaviour mb in running) if (mb.isOn) CallMethod(mb, "FixedUpdate");
 				foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) body.Step(Time.fixedDeltaTime * Time.timeScale);
+				foreach (Joint joint in Object.FindObjectsOfType<Joint>()) joint.Step();
 			}
 			foreach (MonoBehaviour mb in running) if (mb.isOn && mb.started) CallMethod(mb, "Update");
 			Invokes();

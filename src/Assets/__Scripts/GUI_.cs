@@ -1019,7 +1019,7 @@ using System.Linq;
     {
         if (lockedImage != null)
         {
-            if (vehicle.IsUnlocked == true)
+            if (vehicle.IsUnlocked == false)
             {
                 lockedImage.SetActive(true);
             }

@@ -15,5 +15,6 @@ public class WylaczReklamy : MonoBehaviour {
 
     public void WylaczReklamyFunkcja()
     {
+        VR_GameSystem.Inst.Gui.AdsEnabled = false;
     }
 }

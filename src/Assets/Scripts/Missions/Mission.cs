@@ -118,7 +118,6 @@ public class Mission : MonoBehaviour
         foreach (MissionObjective mo in objectives)
         {
 
-            mo.Available = true;
             mo.Fulfilled = false;
         }
     }
