@@ -24,6 +24,11 @@ public abstract class HostTest
 	protected void StartLevel()
 	{
 		Start();
+		PlayLevel();
+	}
+
+	protected void PlayLevel()
+	{
 		Run("click Canvas/MenuGUI/Slots/Slot1", "click Canvas/MenuGUI/FarmSelection/Play", "click Canvas/MenuGUI/FarmWindow/Play",
 			"wait 0.2", "click Canvas/LoadingScreen/Start");
 	}

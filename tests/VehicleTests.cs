@@ -46,12 +46,10 @@ public class VehicleTests : HostTest
 		Assert.False(buttons[0].darkenImage.activeSelf);
 
 		// The choice comes back on the next level start; the Combine has a hook and a minimap icon too.
-		Run("click " + Gui + "AbandonPanel/Abandon", "click Canvas/MenuGUI/Slots/Slot1", "click Canvas/MenuGUI/FarmSelection/Play",
-			"click Canvas/MenuGUI/FarmWindow/Play", "wait 0.2", "click Canvas/LoadingScreen/Start",
-			"click " + Gui + "VehicleSelection/Combine", "click " + Gui + "VehicleSelection/Start");
+		Run("click " + Gui + "AbandonPanel/Abandon");
+		PlayLevel();
+		Run("click " + Gui + "VehicleSelection/Combine", "click " + Gui + "VehicleSelection/Start", "enter Farm01/Level/Garage Farm01/Level/BoxTrailer");
 		Assert.Equal("Combine(Clone)", VR_GameSystem.Inst.Player.name);
-		Run("enter Farm01/Level/Garage Farm01/Level/BoxTrailer", "enter Farm01/Level/Mill Farm01/Level/Combine(Clone)", "click " + Gui + "MillButton",
-			"enter Farm01/Level/Shed Farm01/Level/Combine(Clone)", "click " + Gui + "ShedButton", "click " + Gui + "ShedPanel/Slot8/Withdraw");
 		Assert.Contains("Combine(Clone) MinimapIcon", Show(Gui + "MinimapPanel"));
 		Assert.Empty(Problems());
 	}

@@ -57,7 +57,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal int framesLeft = 5;
-		public bool allowSceneActivation = true;
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
 	}

@@ -20,7 +20,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public void WakeUp() { }
 
@@ -28,7 +27,6 @@ namespace UnityEngine
 		{
 			if (isKinematic) return;
 			transform.position += velocity * dt;
-			if (angularVelocity.sqrMagnitude > 0) transform.rotation = Quaternion.Euler(angularVelocity * Mathf.Rad2Deg * dt) * transform.rotation;
 		}
 	}
 

@@ -328,7 +328,7 @@ namespace UnityEngine
 				AsyncOperation op = pair.Value;
 				op.framesLeft--;
 				op.progress = Math.Min(0.9f, op.progress + 0.2f);
-				if (op.framesLeft > 0 || !op.allowSceneActivation) continue;
+				if (op.framesLeft > 0) continue;
 				loads.Remove(pair);
 				Action builder;
 				if (scenes.TryGetValue(pair.Key, out builder)) Build(builder);

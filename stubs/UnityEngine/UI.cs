@@ -90,7 +90,7 @@ namespace UnityEngine.UI
 		void Set(float v)
 		{
 			v = Mathf.Clamp(v, m_MinValue, m_MaxValue);
-			if (wholeNumbers) v = Mathf.Round(v);
+			if (wholeNumbers) v = (float)Math.Round(v);
 			if (v == m_Value) return;
 			m_Value = v;
 			onValueChanged.Invoke(v);
