@@ -121,7 +121,7 @@ namespace FarmGame.Host
 			// A won mission leads on: the farm window's next mission is saved, and the level ends as on Abandon.
 			GameObject winPanel = gameGui.transform.Find("MissionWinPanel").gameObject;
 			Button("Next", winPanel.transform, "Next", menuGui.transform.Find("FarmWindow").GetComponent<FarmWindow>().SaveMission,
-				reset.restartujPanele, () => winPanel.SetActive(false), gameGui.transform.Find("AbandonPanel").GetComponent<AbandonPanel>().AbandonMission);
+				() => winPanel.SetActive(false), abandon.onClick.Invoke);
 		}
 
 		// The scene tools of the level, on its tools object.
