@@ -149,7 +149,7 @@ namespace FarmGame.Host
 
 			MaterialToggler toggler = Add<MaterialToggler>(tools);
 			toggler.targetRenderers = new[] { Add<MeshRenderer>(Obj("Barn", level.transform)) };
-			toggler.materials = new[] { new Material(null) { name = "Summer" }, new Material(null) { name = "Winter" } };
+			toggler.materials = new[] { new Material((Material)null) { name = "Summer" }, new Material((Material)null) { name = "Winter" } };
 			Button("Summer", tools.transform, "Summer", () => toggler.SwapMaterial(0));
 			Button("Winter", tools.transform, "Winter", () => toggler.SwapMaterial(1));
 

@@ -36,7 +36,7 @@ public class HelperTests : HostTest
 	public void SavingRulesMissingKeysBooleansAndArray2D()
 	{
 		Start();
-		Assert.ThrowsAny<System.Exception>(() => SerializationSystem.Deserialize<StringSerializationTest.Player>("nothing"));
+		Assert.Null(SerializationSystem.Deserialize<StringSerializationTest.Player>("nothing"));
 		Assert.Contains("[Error] [SerializationSystem]: Tried to deserialize a non-existent entry.", log);
 
 		var grid = new Array2D<string>(3, 2);

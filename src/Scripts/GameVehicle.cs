@@ -106,6 +106,6 @@ public class GameVehicle
 			return;
 		}
 
-		GameObject.Destroy(spawnedVehicle);
+		GameObject.Destroy(spawnedVehicle.gameObject);
 	}
 }

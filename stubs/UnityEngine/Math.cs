@@ -198,6 +198,7 @@ namespace UnityEngine
 		public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
 		public static float Sign(float v) { return v >= 0 ? 1 : -1; }
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
+		public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360); return d > 180 ? d - 360 : d; }
 	}
 
 	public static class Random

@@ -73,7 +73,7 @@ public class SoundManager : MonoBehaviour {
 			}
 		}
 
-		PlaywerBetonWalk[i].Play(Mathf.Lerp(0.0f,0.6f*PlayerPrefs.GetFloat("SoundAllVolume",1.0f)*PlayerPrefs.GetFloat("SoundAllVolume",1.0f),volume));
+		PlaywerBetonWalk[i].Play(Mathf.Lerp(0.0f,0.6f,volume));
 	}
 
 	public void PlayPlayerCameraMove(float volume){
@@ -86,7 +86,7 @@ public class SoundManager : MonoBehaviour {
 			}
 		}
 		
-		PlaywerCameraMove[i].volume = Mathf.Lerp(0.8f*PlayerPrefs.GetFloat("SoundAllVolume",1.0f)*PlayerPrefs.GetFloat("SoundAllVolume",1.0f),1.2f,volume);
+		PlaywerCameraMove[i].volume = Mathf.Lerp(0.8f*PlayerPrefs.GetFloat("SoundAllVolume",1.0f)*PlayerPrefs.GetFloat("SoundSfxVolume",1.0f),1.2f,volume);
 		PlaywerCameraMove[i].Play();
 	}
 	

@@ -99,12 +99,14 @@ using System.Linq;
 	
 	private void SetValueSimple(float v)
 	{
+		value = v;
 		valueText.text = v.ToString();
 		valueText.color = GetColor(v);
 	}
 	
 	private void SetValuePercent(float v)
 	{
+		value = v;
 		valueText.text = v.ToString("p1");
 		valueText.color = GetColor(v);
 	}
@@ -388,7 +390,7 @@ using System.Linq;
         if (value > 999)
         {
             tousandsINT = Mathf.RoundToInt(value / 1000);
-            tousands = tousandsINT + ".";
+            tousands = tousandsINT.ToString("#,0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "." }) + ".";
             restINT = value - tousandsINT * 1000;
             if (restINT > 99)
             {
@@ -516,7 +518,7 @@ using System.Linq;
         }
     }
 
-    private void Disable()
+    private void OnDestroy()
     {
         if(VR_GameSystem.Inst != null)
         {
@@ -820,6 +822,7 @@ using System.Linq;
     private void CheckDistanceToPlayer()
     {
         //calculate distance
+        if (VR_GameSystem.Inst.Player == null) return;
         Vector3 playerPos = VR_GameSystem.Inst.Player.transform.position;
         Vector3 treePos = transform.position;
         float distance = new Vector2(treePos.x - playerPos.x, treePos.z - playerPos.z).magnitude;
@@ -1013,6 +1016,12 @@ using System.Linq;
         vehicle.OnVehicleSpawn.AddListener(OnVehicleSpawn);
         vehicle.OnVehicleDespawn.AddListener(OnVehicleDespawn);
         UpdateState();
+    }
+
+    public void OnDisable()
+    {
+        vehicle.OnVehicleSpawn.RemoveListener(OnVehicleSpawn);
+        vehicle.OnVehicleDespawn.RemoveListener(OnVehicleDespawn);
     }
 
     private void UpdateState()

@@ -74,7 +74,7 @@ public class CattleArea : MonoBehaviour
 					val += cattleSpots[i].Cattle.FoodAmount;
 			}
 
-			return val / CattleAmount;
+			return CattleAmount == 0 ? 0f : val / CattleAmount;
 		}
 	}
 
@@ -91,7 +91,7 @@ public class CattleArea : MonoBehaviour
 					val += cattleSpots[i].Cattle.WaterAmount;
 			}
 
-			return val / CattleAmount;
+			return CattleAmount == 0 ? 0f : val / CattleAmount;
 		}
 	}
 
@@ -112,7 +112,7 @@ public class CattleArea : MonoBehaviour
 				}
 			}
 
-			return val / max;
+			return max == 0 ? 0f : val / max;
 		}
 	}
 
@@ -361,6 +361,8 @@ public class CattleArea : MonoBehaviour
 			return;
 
 		//Get the vehicle the player is attached to
+		if(VR_GameSystem.Inst.Player.attachmentSlot.Attached == null)
+			return;
 		Vehicle veh = VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle;
 
 		if(veh == null)
@@ -374,6 +376,9 @@ public class CattleArea : MonoBehaviour
 		ObjectCarrier carrier = veh.objectCarrier;
 
 		if(carrier == null)
+			return;
+
+		if(!carrier.Contains(DynamicObject.DynamicObjectType.DOT_ADULT_COW) && !carrier.Contains(DynamicObject.DynamicObjectType.DOT_COW))
 			return;
 
 		//Place a cattle

@@ -132,7 +132,7 @@ public class GameCattle : MonoBehaviour
 
 		//Actual value factor
 		//Includes the amount of both food and water
-		float actual = water + food;
+		float actual = water / maxWater + food / maxFood;
 
 		//Calculate quality
 		float quality = actual / max;

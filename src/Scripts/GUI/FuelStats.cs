@@ -14,7 +14,7 @@ public class FuelStats : MonoBehaviour {
         }
     }
 
-    void Disable() {
+    void OnDestroy() {
 
         if (VR_GameSystem.Inst != null) {
             VR_GameSystem.Inst.Events.OnPlayerVehicleChange.RemoveListener(OnPlayerVehicleChange);

@@ -38,7 +38,7 @@ public class GUISystem : MonoBehaviour {
         Debug.LogWarning("[GUISystem] : Warning, " + text + " is null!", this);
     }
 
-    public void CheckIfNull<T>(T obj) {
+    public void CheckIfNull<T>(T obj) where T : Object {
         if (obj == null) {
             ReportMissing(typeof(T).Name);
         }

@@ -68,7 +68,7 @@ public class TreeArea : MonoBehaviour
                     rate += treeSpots[i].Tree.FertilizationAmount;
                 }
             }
-            return rate / TreeAmount;
+            return TreeAmount == 0 ? 0f : rate / TreeAmount;
         }
     }
     public float areaWater
@@ -83,7 +83,7 @@ public class TreeArea : MonoBehaviour
                     rate += treeSpots[i].Tree.WaterAmount;
                 }
             }
-            return rate / TreeAmount;
+            return TreeAmount == 0 ? 0f : rate / TreeAmount;
         }
     }
     public float areaBugs
@@ -98,7 +98,7 @@ public class TreeArea : MonoBehaviour
                     rate += treeSpots[i].Tree.BugsAmount;
                 }
             }
-            return rate / TreeAmount;
+            return TreeAmount == 0 ? 0f : rate / TreeAmount;
         }
     }
 
@@ -117,7 +117,7 @@ public class TreeArea : MonoBehaviour
                     maxRate += treeSpots[i].Tree.MaxFruitAmount;
                 }
             }
-            return rate / maxRate;
+            return maxRate == 0 ? 0f : rate / maxRate;
         }
     }
 
@@ -374,11 +374,13 @@ public class TreeArea : MonoBehaviour
         }
 
 
+        if(VR_GameSystem.Inst.Player.attachmentSlot.Attached == null) { return; }
         Vehicle vehicle = VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle;
         if(vehicle == null) { return; }
 
         ObjectCarrier carrier = vehicle.objectCarrier;
         if(carrier == null) { return; }
+        if(!carrier.Contains(DynamicObject.DynamicObjectType.DOT_SEEDLING)) { return; }
 
         spot.Tree = (GameTree)GameTree.Instantiate(gameTreePrefab, spot.transform.position, Quaternion.identity);
 

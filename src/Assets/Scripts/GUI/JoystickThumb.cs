@@ -139,8 +139,8 @@ public class JoystickThumb : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         {
             float angle = -Mathf.Atan2(deltax, deltay);
 
-            position.x = -settings.yRange * Mathf.Sin(angle);
-            position.y = settings.xRange * Mathf.Cos(angle);
+            position.x = -settings.xRange * Mathf.Sin(angle);
+            position.y = settings.yRange * Mathf.Cos(angle);
         }
         else
         {

@@ -40,6 +40,7 @@ public class MapToFileRenderer : MonoBehaviour
     void CleanUp()
     {
         mapCamera.targetTexture = null;
+        Destroy(mapTexture);
         mapTexture = null;
     }
 

@@ -52,7 +52,7 @@ public class VehicleGoodsUser : MonoBehaviour {
     bool trigger;
     public bool Trigger { 
         get { return trigger; }
-        set { if(value != this.trigger)
+        set { if(value == this.trigger) return;
                 this.trigger = value;
             if (trigger) 
                 OnTriggerOn.SafeInvoke(this);

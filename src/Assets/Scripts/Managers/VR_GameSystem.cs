@@ -24,7 +24,7 @@ public class VR_GameSystem : MonoBehaviour
     public LanguageSystem language;
      
     private Vehicle player;
-    private int _qualityLevel;
+    private int _qualityLevel = -1;
     string qualityPref = "QualityLevel";
 
     [SerializeField]
@@ -73,8 +73,8 @@ public class VR_GameSystem : MonoBehaviour
                         player.transform.position = oldPlayer.transform.position;
                         player.transform.rotation = oldPlayer.transform.rotation;
                         player.transform.parent = oldPlayer.transform.parent;
+                        Destroy(oldPlayer.gameObject);
                     }
-                    Destroy(oldPlayer.gameObject);
                 } else
                 {
                     player = value;

@@ -104,7 +104,7 @@ public class MissionObjective
             {
                 OnObjectiveFulfilled.SafeInvoke(this);
                 gameSystem = GameObject.Find("GameSystem");   
-                gameSystem.GetComponent<PlayerStats>().Cash += 1000;               //Tu jest nadawane
+                gameSystem.GetComponent<PlayerStats>().Cash += (int)cashReward;               //Tu jest nadawane
 
                 StopObjective();
             }
@@ -133,7 +133,7 @@ public class MissionObjective
     {
         if (currentObjectiveProxy != null)
         {
-            MonoBehaviour.Destroy(currentObjectiveProxy);
+            MonoBehaviour.Destroy(currentObjectiveProxy.gameObject);
         }
     }
 }

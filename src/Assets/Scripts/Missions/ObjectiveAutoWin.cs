@@ -14,6 +14,11 @@ public class ObjectiveAutoWin : MonoBehaviour
         Invoke("Win", 1.0f);
     }
 
+    void OnDisable()
+    {
+        CancelInvoke();
+    }
+
     void Win()
     {
         mop.objective.Fulfilled = true;

@@ -24,6 +24,12 @@ public class ObjectiveChecker : MonoBehaviour
         }
 	}
 
+    void OnDestroy()
+    {
+        foreach(MissionObjective mo in mop.objective.owner.objectives)
+            mo.OnObjectiveFulfilled.RemoveListener(OnObjectiveFulfill);
+    }
+
     void OnObjectiveFulfill(MissionObjective obj)
     {
         secondaryObjectivesFulfilled++;

@@ -61,6 +61,12 @@ public class ObjectiveFarmFieldChecker : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        if (farmField != null)
+            OnPlayerLeaveFarm(farmField);
+    }
+
     void OnPlayerEnterFarm(FarmField farm)
     {
         farmField = farm;

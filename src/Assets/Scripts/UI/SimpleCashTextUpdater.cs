@@ -32,7 +32,7 @@ public class SimpleCashTextUpdater : MonoBehaviour
         if (value > 999)
         {
             tousandsINT = Mathf.RoundToInt(value / 1000);
-            tousands = tousandsINT + ".";
+            tousands = tousandsINT.ToString("#,0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "." }) + ".";
             restINT = value - (tousandsINT * 1000);
             if (restINT > 99)
             {

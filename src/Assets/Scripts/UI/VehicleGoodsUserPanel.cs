@@ -26,6 +26,11 @@ public class VehicleGoodsUserPanel : MonoBehaviour
 		gs.Events.OnVehicleDetach.AddListener(OnVehicleDetach);
 
 		contentPanel.SetActive(false);
+
+		if(gs.Player != null && gs.Player.attachmentSlot != null && gs.Player.attachmentSlot.Attached != null)
+		{
+			SetTarget(gs.Player.attachmentSlot.Attached.vehicle.goodsUser);
+		}
 	}
 
 	public void OnDisable()
@@ -35,6 +40,7 @@ public class VehicleGoodsUserPanel : MonoBehaviour
 			gs.Events.OnVehicleAttach.RemoveListener(OnVehicleAttach);
 			gs.Events.OnVehicleDetach.RemoveListener(OnVehicleDetach);
 		}
+		SetTarget(null);
 	}
 
 	public VehicleGoodsUser Target
@@ -120,7 +126,7 @@ public class VehicleGoodsUserPanel : MonoBehaviour
 	private void OnLoad(VehicleGoodsUser user)
 	{
 		UpdatePanel();
-		ReloadSprite();
+		ShowPanel(user);
 	}
 
 	private void OnUnload(VehicleGoodsUser user)

@@ -58,6 +58,7 @@ public class VehiclePanel : MonoBehaviour
 
 		if(player == null)
 		{
+			attachmentPanel.gameObject.SetActive(false);
 			return;
 		}
 
@@ -91,11 +92,12 @@ public class VehiclePanel : MonoBehaviour
 		}
 		else if(player.type == Vehicle.VehicleType.VT_COMBINE_HAVERSTER)
 		{
+			attachmentPanel.gameObject.SetActive(false);
 			combinePanel.SetActive(true);
 		}
 	}
 
-	public void Disable()
+	public void OnDisable()
 	{
 		if(gs != null)
 		{

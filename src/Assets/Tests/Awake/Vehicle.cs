@@ -121,13 +121,13 @@ public class Vehicle : MonoBehaviour
 
     public void OnDisable()
     {
+        OnVehicleDespawn.SafeInvoke(this);
+
         if (gs != null)
         {
             OnVehicleSpawn.RemoveListener(gs.Events.OnVehicleSpawn.Invoke);
             OnVehicleDespawn.RemoveListener(gs.Events.OnVehicleDespawn.Invoke);
         }
-
-        OnVehicleDespawn.SafeInvoke(this);
     }
 
     public void OnCollisionEnter(Collision col)

@@ -15,6 +15,9 @@ public class GameOperator : MonoBehaviour
 
 		var vehicle = attachment.vehicle;
 
+		if(vehicle == null)
+			return null;
+
 		return vehicle.objectCarrier;
 	}
 
@@ -105,7 +108,7 @@ public class GameOperator : MonoBehaviour
 	{
 		var attachment = VR_GameSystem.Inst.Player.attachmentSlot.Attached;
 
-		if(attachment == null)
+		if(attachment == null || attachment.vehicle == null)
 			return null;
 
 		return attachment.vehicle.objectCarrier;
@@ -139,7 +142,7 @@ public class GameOperator : MonoBehaviour
 	{
 		var attachment = VR_GameSystem.Inst.Player.attachmentSlot.Attached;
 
-		if(attachment == null)
+		if(attachment == null || attachment.vehicle == null)
 			return null;
 
 		return attachment.vehicle.goodsUser;

@@ -46,7 +46,7 @@ public class PetrolStationPanel : MonoBehaviour {
 
 		if(gs.stats.Cash >= cost && refuelamount > 0)
 		{
-			gs.stats.Fuel = 99;
+			gs.stats.Fuel = gs.stats.MaxFuel;
 			gs.stats.Cash -= (cost);
 			gs.Audio.Play(refuelSound);
 			costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) + " 0$";

@@ -108,6 +108,7 @@ public class ShedStorage : MonoBehaviour
 	/// </summary>
 	public void StoreAll()
 	{
+		if(VR_GameSystem.Inst.Player.attachmentSlot.Attached == null) return;
 
 		var vehicle = VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle;
 

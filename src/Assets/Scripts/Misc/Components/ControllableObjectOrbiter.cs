@@ -68,7 +68,7 @@ public class ControllableObjectOrbiter : MonoBehaviour, IJoystickControllable
 			}
 			else
 			{
-				angles.y += angDiffY * Time.fixedDeltaTime;;
+				angles.y += angDiffY * Time.deltaTime;;
 			}
 
 
@@ -97,7 +97,7 @@ public class ControllableObjectOrbiter : MonoBehaviour, IJoystickControllable
 
 			angles.x = Mathf.Min(maxXAngle, angles.x);
 			angles.x = Mathf.Max(minXAngle, angles.x);
-
+			angles.x += angleOffset.x;
 
 			transform.localEulerAngles = angles;
 		}

@@ -63,15 +63,15 @@ public class ObjectFollower : MonoBehaviour
 		{
 			if (followPosX)
 			{
-				objPos.x = ( tPos.x + positionOffset.x);
+				objPos.x += (tPos.x + positionOffset.x - objPos.x) * positionDamping * Time.deltaTime;
 			}
 			if (followPosY)
 			{
-				objPos.y = (tPos.y + positionOffset.y);
+				objPos.y += (tPos.y + positionOffset.y - objPos.y) * positionDamping * Time.deltaTime;
 			}
 			if (followPosZ)
 			{
-				objPos.z = (tPos.z + positionOffset.z);
+				objPos.z += (tPos.z + positionOffset.z - objPos.z) * positionDamping * Time.deltaTime;
 			}
 		}
 		
@@ -109,7 +109,7 @@ public class ObjectFollower : MonoBehaviour
 			{
 				float targetAngle = (tAngle.x + angleOffset.x);
 				angDiff = targetAngle - objAngle.x;
-				angDiff360 = targetAngle - 360 - objAngle.x;
+				angDiff360 = Mathf.DeltaAngle(objAngle.x, targetAngle);
 
 				if(Mathf.Abs(angDiff) > Mathf.Abs(angDiff360))
 				{
@@ -123,7 +123,7 @@ public class ObjectFollower : MonoBehaviour
 				float targetAngle = (tAngle.y + angleOffset.y);
 				angDiff = targetAngle - objAngle.y;
 				
-				angDiff360 = targetAngle - 360 - objAngle.y;
+				angDiff360 = Mathf.DeltaAngle(objAngle.y, targetAngle);
 				
 				if(Mathf.Abs(angDiff) > Mathf.Abs(angDiff360))
 				{
@@ -137,7 +137,7 @@ public class ObjectFollower : MonoBehaviour
 				float targetAngle = (tAngle.z + angleOffset.z);
 				angDiff = targetAngle - objAngle.z;
 				
-				angDiff360 = targetAngle - 360 - objAngle.z;
+				angDiff360 = Mathf.DeltaAngle(objAngle.z, targetAngle);
 				
 				if(Mathf.Abs(angDiff) > Mathf.Abs(angDiff360))
 				{

@@ -28,6 +28,7 @@ public class CattleSpotPlantUI : MonoBehaviour
 
     void CheckDistanceToPlayer()
     {
+        if (VR_GameSystem.Inst.Player == null) return;
         Vector3 vehiclePosition = VR_GameSystem.Inst.Player.transform.position;
         Vector3 position = transform.position;
 

@@ -38,6 +38,10 @@ public class VehicleGarageHiderUI : MonoBehaviour
 
     void OnDestroy()
     {
+        if (_vehicle != null)
+            _vehicle.OnVehicleDespawn.RemoveListener(OnVehicleDespawn);
+        if (_spawnArea != null)
+            _spawnArea.OnVehicleLeaveGarageArea.RemoveListener(OnVehicleLeaveGarageArea);
     }
 
     //Called by UI directly

@@ -53,7 +53,7 @@ public class ObjectiveShedContainingObjects : MonoBehaviour
 
 	void CheckObjective()
 	{
-		if (currentAmount == amountRequired) 
+		if (currentAmount >= amountRequired) 
 		{
 			mop.objective.Fulfilled = true;
 		}

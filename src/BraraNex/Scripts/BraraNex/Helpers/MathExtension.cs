@@ -10,7 +10,7 @@ public static partial class ComponentExtensions{
 	/// Normalized a vector between 0 and 360 degrees
 	/// </summary>
 	/// <param name="v">V.  Vector to normalize</param>
-	public static void Normalize360(this Vector3 v){
+	public static void Normalize360(ref this Vector3 v){
 		v.x = v.x % 360;
 		v.y = v.y % 360;
 		v.z = v.z % 360;

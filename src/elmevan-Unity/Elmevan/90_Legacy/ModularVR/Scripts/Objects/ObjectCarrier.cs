@@ -133,6 +133,7 @@ public class ObjectCarrier : MonoBehaviour {
 
 	private System.Collections.IEnumerator AnimateLoadingIE(ObjectSlot slot)
 	{
+		ObjectForPickup obj = slot.obj;
 		GameObject go = slot.obj.gameObject;
 		Vector3 startPos = go.transform.localPosition;
 		Quaternion startRot = go.transform.localRotation;
@@ -142,6 +143,8 @@ public class ObjectCarrier : MonoBehaviour {
 
 		while(currentTime < animationTime)
 		{
+			if(slot.obj != obj)
+				yield break;
 
 			ratio = currentTime / animationTime;
 

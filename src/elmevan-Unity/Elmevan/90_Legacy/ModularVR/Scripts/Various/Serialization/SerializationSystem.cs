@@ -60,6 +60,7 @@ namespace VR
 				if(!PlayerPrefs.HasKey(name))
 				{
 					Debug.LogError ("[SerializationSystem]: Tried to deserialize a non-existent entry.");
+					return null;
 				}
 
 				T res;

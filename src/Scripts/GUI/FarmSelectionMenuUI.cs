@@ -48,6 +48,8 @@ public class FarmSelectionMenuUI : MonoBehaviour
             Debug.LogWarning("[FarmSelectionMenuUI] : Missing assignment for the FarmWindow object in the inspector! Disabling script.");
             enabled = false;
         }
+        if (!enabled)
+            return;
         initialized = true;
         UpdateFarmUIInformation();
     }
