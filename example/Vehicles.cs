@@ -68,8 +68,8 @@ namespace FarmGame.Host
 			follower.followAngle = follower.followAngY = follower.dampAngle = true;
 			GameObject orbiter = Obj("Orbiter", rig.transform);
 			ControllableObjectOrbiter orbit = Add<ControllableObjectOrbiter>(orbiter);
-			orbit.minXAngle = 5;
-			orbit.maxXAngle = 60;
+			orbit.minXAngle = -15;
+			orbit.maxXAngle = 40;
 			orbit.angleSpeed = 90;
 			Set(orbit, "angleOffset", new Vector3(20, 0, 0));
 			GameObject camera = Obj("Camera", orbiter.transform, new Vector3(0, 3, -10));

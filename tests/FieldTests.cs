@@ -112,9 +112,15 @@ public class FieldTests : HostTest
 		Assert.True(Active(Gui + "VehiclePanel/FertilizerPanel"));
 		Assert.True(Active(Gui + "GoodsUserPanel/Content"));
 
+		// Hidden, the panel lets go of the dispenser; shown again, it takes it up with its new fill.
+		GameObject goods = FarmGame.Host.Host.FindObject(Gui + "GoodsUserPanel");
+		goods.SetActive(false);
 		Run("enter Farm01/Level/Shed " + Tractor, "click " + Gui + "ShedButton", "click " + Gui + "ShedPanel/Slot1/Withdraw");
 		VehicleGoodsUser user = Find<VehicleGoodsUser>("Farm01/Level/FertilizerDispenser/Sprayer");
 		Assert.Equal(1f, user.Amount);
+		Assert.Equal(0f, Find<UnityEngine.UI.Slider>(Gui + "GoodsUserPanel/Content/Fill").value);
+		goods.SetActive(true);
+		Assert.True(Active(Gui + "GoodsUserPanel/Content"));
 		Assert.Equal(0.5f, Find<UnityEngine.UI.Slider>(Gui + "GoodsUserPanel/Content/Fill").value);
 		Assert.Equal("FertilizerSack", Find<UnityEngine.UI.Image>(Gui + "GoodsUserPanel/Content/Goods").sprite.name);
 		Assert.Equal(1, VR_GameSystem.Inst.GC.shed.GetItemAmount(DynamicObject.DynamicObjectType.DOT_FERTILIZER_SACK));

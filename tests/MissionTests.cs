@@ -104,6 +104,7 @@ public class MissionTests : HostTest
 		StartMission(1);
 		Run("click " + Gui + "MissionPanel/Open");
 		MissionObjective timer = Objective("Finish a task within a minute");
+		GameObject proxy = Find<Transform>("Farm01").GetComponentsInChildren<MissionObjectiveProxy>().First(p => p.objective == timer).gameObject;
 
 		Run("wait 59");
 		Assert.True(timer.Available);
@@ -112,6 +113,7 @@ public class MissionTests : HostTest
 		Assert.False(timer.Fulfilled);
 		Assert.True(Ui(timer).niezaliczony.activeSelf);
 		Assert.Contains("[sound] ObjectiveFailed", log);
+		Assert.True(proxy == null);
 
 		int failed = 0;
 		foreach (MissionObjective o in Current.objectives) o.OnObjectiveFailed.AddListener(x => failed++);
@@ -163,6 +165,17 @@ public class MissionTests : HostTest
 	}
 
 	[Fact]
+	public void ShedObjectiveCountsTheCratesAlreadyStored()
+	{
+		StartMission(2);
+		Run("click Canvas/DebugPanel/AddEveryItem", "click Canvas/DebugPanel/AddEveryItem", "click Canvas/DebugPanel/AddEveryItem",
+			"click " + Gui + "AbandonPanel/Abandon");
+		PlayLevel();
+		Assert.Equal(3, VR_GameSystem.Inst.GC.shed.GetItemAmount(DynamicObject.DynamicObjectType.DOT_APPLE_CRATE));
+		Assert.True(Objective("Keep two apple crates in the shed").Fulfilled);
+	}
+
+	[Fact]
 	public void CattleObjectivesCountTheirSpawnedTargets()
 	{
 		StartMission(3);
@@ -204,11 +217,12 @@ public class MissionTests : HostTest
 	{
 		StartMission(3);
 		MissionObjective cash = Objective("Earn 10.000$");
+		cash.cashReward = 250;
 		VR_GameSystem.Inst.stats.Cash = 9999;
 		Assert.False(cash.Fulfilled);
 		VR_GameSystem.Inst.stats.Cash = 10000;
 		Assert.True(cash.Fulfilled);
-		Assert.Equal(11000, VR_GameSystem.Inst.stats.Cash);
+		Assert.Equal(10250, VR_GameSystem.Inst.stats.Cash);
 	}
 
 	[Fact]
@@ -239,5 +253,12 @@ public class MissionTests : HostTest
 		VR_GameSystem.Inst.Player.transform.position = new Vector3(10, 0, 20);
 		Run("wait 0.02");
 		Assert.Equal(new Vector2(5, 10), tractor.anchoredPosition);
+
+		// Enabled again, the tractor's icon is the main icon again.
+		MinimapDynamicIcon icon = VR_GameSystem.Inst.Player.GetComponent<MinimapDynamicIcon>();
+		icon.enabled = false;
+		Run("wait 0.02");
+		icon.enabled = true;
+		Assert.Same(VR_GameSystem.Inst.Player.transform, map.MainIcon);
 	}
 }

@@ -79,9 +79,16 @@ public class OrchardTests : HostTest
 	public void TreeQualityFollowsItsCareAndItsSuppliesStayInRange()
 	{
 		ObjectCarrier trailer = Hitch("BoxTrailer");
+		TreeArea area = Find<TreeArea>("Farm01/Level/Orchard");
+		Assert.Equal(0f, area.areaWater);
+		Assert.Equal(0f, area.areaFruits);
 		Load(trailer, DynamicObject.DynamicObjectType.DOT_SEEDLING, 1);
 		DriveTo(Orchard + "TreeSpot [1]");
-		Run("click \"" + Orchard + "TreeSpot [1]/TreePlantUI(Clone)/Plant\"");
+		// Two plant buttons in one frame plant the one seedling once.
+		Find<UnityEngine.UI.Button>(Orchard + "TreeSpot [1]/TreePlantUI(Clone)/Plant").onClick.Invoke();
+		Find<UnityEngine.UI.Button>(Orchard + "TreeSpot [0]/TreePlantUI(Clone)/Plant").onClick.Invoke();
+		Assert.Null(Find<TreeSpot>(Orchard + "TreeSpot [0]").Tree);
+		Run("wait 0.02");
 		GameTree tree = Find<TreeSpot>(Orchard + "TreeSpot [1]").Tree;
 		Assert.Null(GameObject.Find(Orchard + "TreeSpot [0]/TreePlantUI(Clone)"));
 
@@ -91,9 +98,13 @@ public class OrchardTests : HostTest
 		Assert.Equal(0f, tree.BugsAmount);
 		Run("wait 1.02");
 		Assert.Equal(10f / 24f, tree.Quality, 3);
-		Find<TreeArea>("Farm01/Level/Orchard").PlantTree(Find<TreeSpot>(Orchard + "TreeSpot [1]"));
+		area.PlantTree(Find<TreeSpot>(Orchard + "TreeSpot [1]"));
 		Assert.Same(tree, Find<TreeSpot>(Orchard + "TreeSpot [1]").Tree);
-		Assert.Equal(1f, Find<TreeArea>("Farm01/Level/Orchard").areaWater, 1);
+		Assert.Equal(1f, area.areaWater, 1);
+
+		Run("click " + Gui + "VehiclePanel/AttachmentPanel/AttachmentGUI/Detach");
+		area.PlantTree(Find<TreeSpot>(Orchard + "TreeSpot [2]"));
+		Assert.Null(Find<TreeSpot>(Orchard + "TreeSpot [2]").Tree);
 	}
 
 	[Fact]

@@ -39,8 +39,11 @@ public class VehicleTests : HostTest
 		Assert.Equal(Find<Transform>("Farm01/Level/Garage/SpawnPoint").position, trailer.position);
 		Assert.True(buttons[0].darkenImage.activeSelf);
 
+		string despawned = null;
+		VR_GameSystem.Inst.Events.OnVehicleDespawn.AddListener(v => despawned = v.name);
 		Run("enter Farm01/Level/Garage Farm01/Level/Vehicles/BoxTrailer(Clone)", "click GarageHiderUI(Clone)/Hide");
 		Assert.Null(GameObject.Find("Farm01/Level/Vehicles/BoxTrailer(Clone)"));
+		Assert.Equal("BoxTrailer(Clone)", despawned);
 		Assert.Null(GameObject.Find("GarageHiderUI(Clone)"));
 		Run("click " + Gui + "GaragePanel/Close", "click " + Gui + "OpenGarage");
 		Assert.False(buttons[0].darkenImage.activeSelf);
@@ -67,6 +70,11 @@ public class VehicleTests : HostTest
 		Assert.False(vehicles[0].Spawn());
 		Assert.Contains(log, l => l.Contains("Tried to spawn a vehicle that is already spawned"));
 		Assert.True(vehicles[1].Spawn());
+
+		vehicles[0].Despawn();
+		Run("wait 0.02");
+		Assert.False(vehicles[0].IsSpawned);
+		Assert.Null(GameObject.Find("Farm01/Level/Vehicles/BoxTrailer(Clone)"));
 	}
 
 	[Fact]
@@ -100,6 +108,11 @@ public class VehicleTests : HostTest
 		movement.Fuel = 0;
 		Run("set " + Gui + "Joystick/Vertical 0", "wait 3", "set " + Gui + "Joystick/Vertical 1", "wait 1");
 		Assert.Equal("00", TextAt(Gui + "SpeedStats/Text"));
+
+		movement.enabled = false;
+		Run("wait 0.02");
+		Assert.Null(VR_GameSystem.Inst.Player);
+		Assert.NotNull(GameObject.Find(Tractor));
 	}
 
 	[Fact]
@@ -121,6 +134,20 @@ public class VehicleTests : HostTest
 		Assert.NotEqual(yaw, orbiter.localEulerAngles.y, 1);
 		Run("release " + Gui + "ThumbJoystick", "wait 16");
 		Assert.InRange((orbiter.localEulerAngles.y - yaw + 540) % 360 - 180, -0.5f, 0.5f);
+		float pitch = orbiter.localEulerAngles.x;
+		Run("press " + Gui + "ThumbJoystick", "wait 0.1");
+		Assert.Equal(pitch, orbiter.localEulerAngles.x, 1);
+
+		Transform tractor = VR_GameSystem.Inst.Player.transform, rig = Find<Transform>(Tractor + "/CameraRig");
+		tractor.eulerAngles = new Vector3(0, 5, 0);
+		rig.eulerAngles = new Vector3(0, 355, 0);
+		Run("wait 0.02");
+		Assert.InRange(rig.eulerAngles.y, 355.1f, 360f);
+		tractor.eulerAngles = new Vector3(0, 355, 0);
+		rig.eulerAngles = new Vector3(0, 5, 0);
+		ObjectFollower follower = rig.GetComponent<ObjectFollower>();
+		follower.UseCurrentAngleOffset();
+		Assert.Equal(10f, follower.angleOffset.y, 2);
 	}
 
 	[Fact]
@@ -150,6 +177,14 @@ public class VehicleTests : HostTest
 		Run("click " + Detach);
 		Assert.False(Active(Gui + "VehiclePanel/PlowPanel"));
 		Assert.Null(VR_GameSystem.Inst.Player.attachmentSlot.Attached);
+
+		GameObject panel = FarmGame.Host.Host.FindObject(Gui + "VehiclePanel");
+		panel.SetActive(false);
+		Run("enter " + Tractor + "/Hook Farm01/Level/WeedTrimmer/Hook");
+		VR_GameSystem.Inst.Player.attachmentSlot.Attach();
+		Assert.False(FarmGame.Host.Host.FindObject(Gui + "VehiclePanel/TrimPanel").activeSelf);
+		panel.SetActive(true);
+		Assert.True(Active(Gui + "VehiclePanel/TrimPanel"));
 	}
 
 	[Fact]

@@ -190,6 +190,7 @@ public class VehicleGoodsUserPanel : MonoBehaviour
 		if(DoesSupportType(loadedType))
 		{
 			ReloadSprite();
+			UpdatePanel();
 			contentPanel.gameObject.SetActive(true);
 		}
 		else
