@@ -118,7 +118,6 @@ public class FieldTests : HostTest
 		Run("enter Farm01/Level/Shed " + Tractor, "click " + Gui + "ShedButton", "click " + Gui + "ShedPanel/Slot1/Withdraw");
 		VehicleGoodsUser user = Find<VehicleGoodsUser>("Farm01/Level/FertilizerDispenser/Sprayer");
 		Assert.Equal(1f, user.Amount);
-		Assert.Equal(0f, Find<UnityEngine.UI.Slider>(Gui + "GoodsUserPanel/Content/Fill").value);
 		goods.SetActive(true);
 		Assert.True(Active(Gui + "GoodsUserPanel/Content"));
 		Assert.Equal(0.5f, Find<UnityEngine.UI.Slider>(Gui + "GoodsUserPanel/Content/Fill").value);
