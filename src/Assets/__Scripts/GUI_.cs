@@ -821,8 +821,8 @@ using System.Linq;
 
     private void CheckDistanceToPlayer()
     {
-        //calculate distance
         if (VR_GameSystem.Inst.Player == null) return;
+        //calculate distance
         Vector3 playerPos = VR_GameSystem.Inst.Player.transform.position;
         Vector3 treePos = transform.position;
         float distance = new Vector2(treePos.x - playerPos.x, treePos.z - playerPos.z).magnitude;

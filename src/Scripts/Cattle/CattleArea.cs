@@ -361,9 +361,7 @@ public class CattleArea : MonoBehaviour
 			return;
 
 		//Get the vehicle the player is attached to
-		if(VR_GameSystem.Inst.Player.attachmentSlot.Attached == null)
-			return;
-		Vehicle veh = VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle;
+		Vehicle veh = GameOperator.GetAttachedVehicle();
 
 		if(veh == null)
 			return;

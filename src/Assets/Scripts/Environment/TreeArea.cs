@@ -374,8 +374,7 @@ public class TreeArea : MonoBehaviour
         }
 
 
-        if(VR_GameSystem.Inst.Player.attachmentSlot.Attached == null) { return; }
-        Vehicle vehicle = VR_GameSystem.Inst.Player.attachmentSlot.Attached.vehicle;
+        Vehicle vehicle = GameOperator.GetAttachedVehicle();
         if(vehicle == null) { return; }
 
         ObjectCarrier carrier = vehicle.objectCarrier;

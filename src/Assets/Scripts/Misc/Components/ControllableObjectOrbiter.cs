@@ -99,6 +99,7 @@ public class ControllableObjectOrbiter : MonoBehaviour, IJoystickControllable
 			angles.x = Mathf.Max(minXAngle, angles.x);
 			angles.x += angleOffset.x;
 
+
 			transform.localEulerAngles = angles;
 		}
 	}
