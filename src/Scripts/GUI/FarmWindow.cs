@@ -43,9 +43,9 @@ public class FarmWindow : MonoBehaviour {
         background.SetActive(true);
         farm = VR_GameSystem.Inst.missions.GetFarm(farmID);
         farmWidescreenImage.sprite = farm.farmWideImage;
-        string navbarText = languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, farmID + 25];
-        navbarText = navbarText.Remove(0, 3);
-        navBarText.text = navbarText;
+        string farmName = languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, farmID + 25];
+        farmName = farmName.Remove(0, 3);
+        navBarText.text = farmName;
         playButton.GetComponent<Text>().text = languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 1];
         playButtonLoading.GetComponent<Text>().text = languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 1];
         playVehicle.GetComponent<Text>().text = languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 1];
@@ -104,7 +104,7 @@ public class FarmWindow : MonoBehaviour {
 
 
         missionProgressText.text = wynik + mission.number + " / " + farm.missions.Length ;
-        missionProgressBar.value = (float)mission.number / (float)farm.missions.Length;
+        missionProgressBar.value = (float)mission.number / farm.missions.Length;
 
     }
     public void SetFarm(int id)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class GUIElementColorAnimator : MonoBehaviour {
-    UnityEngine.UI.Image[] images;
+    Image[] images;
     Color[] defaultColors;
     public Color animationColor = new Color(0.3f, 0.3f, 0.3f, 0.0f);
     Color colorBuffer = new Color();
@@ -11,10 +11,10 @@ public class GUIElementColorAnimator : MonoBehaviour {
 
     public void OnEnable() {
         if (animateInChildren) {
-            images = GetComponentsInChildren<UnityEngine.UI.Image>();
+            images = GetComponentsInChildren<Image>();
         } else {
-            images = new UnityEngine.UI.Image[1];
-            images[0] = GetComponent<UnityEngine.UI.Image>();
+            images = new Image[1];
+            images[0] = GetComponent<Image>();
         }
         defaultColors = new Color[images.Length];
         for (int i = 0; i < images.Length; i++) {

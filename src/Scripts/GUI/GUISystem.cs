@@ -62,8 +62,8 @@ public class GUISystem : MonoBehaviour {
         CheckIfNull(cattleGUI);
     }
 
-    public static void AnimateColor(GameObject go, ColorAnimationType Type) {
-        switch (Type) {
+    public static void AnimateColor(GameObject go, ColorAnimationType type) {
+        switch (type) {
             case ColorAnimationType.CAT_HIGHLIGHT:
                 break;
         }

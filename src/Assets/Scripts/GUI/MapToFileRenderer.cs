@@ -14,7 +14,7 @@ public class MapToFileRenderer : MonoBehaviour
     public float xMax = 1000;
     public float zMin = 0;
     public float zMax = 1000;
-    public LayerMask renderLayers = (LayerMask)1;
+    public LayerMask renderLayers = 1;
     public bool displayRenderStatus = true;
 
     private Camera mapCamera;
@@ -51,9 +51,9 @@ public class MapToFileRenderer : MonoBehaviour
             isRendering = true;
             StartCoroutine(RenderMap());
         }
-        else if (UnityEngine.Debug.isDebugBuild)
+        else if (Debug.isDebugBuild)
         {
-            UnityEngine.Debug.LogWarning("MapToFileRenderer is already working. Please wait.");
+            Debug.LogWarning("MapToFileRenderer is already working. Please wait.");
         }
     }
 
@@ -62,10 +62,10 @@ public class MapToFileRenderer : MonoBehaviour
         // Determine how many chunks to cut orthographic camera render into
         float xSize = xMax - xMin;
         float zSize = zMax - zMin;
-        int xChunksToRender = (int)Mathf.Ceil(xSize / (float)chunkWidth);
-        int yChunksToRender = (int)Mathf.Ceil(zSize / (float)chunkHeight);
-        int xStart = (int)((float)chunkWidth * (xMin / (float)chunkWidth) + chunkWidth / 2);
-        int yStart = (int)((float)chunkHeight * (zMin / (float)chunkHeight) + (yChunksToRender * chunkHeight - chunkHeight / 2));
+        int xChunksToRender = (int)Mathf.Ceil(xSize / chunkWidth);
+        int yChunksToRender = (int)Mathf.Ceil(zSize / chunkHeight);
+        int xStart = (int)(chunkWidth * (xMin / chunkWidth) + chunkWidth / 2);
+        int yStart = (int)(chunkHeight * (zMin / chunkHeight) + (yChunksToRender * chunkHeight - chunkHeight / 2));
         chunksToRender = xChunksToRender * yChunksToRender;
         currentChunk = 0;
 
@@ -76,8 +76,8 @@ public class MapToFileRenderer : MonoBehaviour
         mapCamera.isOrthoGraphic = true;
         mapCamera.depth = 0;
         mapCamera.cullingMask = renderLayers;
-        mapCamera.aspect = (float)chunkWidth / (float)chunkHeight;
-        mapCamera.orthographicSize = (float)(Mathf.Min(chunkWidth, chunkHeight) / 2);
+        mapCamera.aspect = (float)chunkWidth / chunkHeight;
+        mapCamera.orthographicSize = Mathf.Min(chunkWidth, chunkHeight) / 2;
         mapCamera.targetTexture = renderTexture;
         gameObject.transform.localEulerAngles = new Vector3(90, 0, 0);
 
@@ -87,9 +87,9 @@ public class MapToFileRenderer : MonoBehaviour
             for (xChunk = 0; xChunk < xChunksToRender; xChunk++)
             {
                 chunkReady = false;
-                float xCenter = (float)(xStart + xChunk * chunkWidth);
-                float yCenter = (float)(yStart - yChunk * chunkHeight);
-                gameObject.transform.position = new Vector3(xCenter, (float)renderHeight, yCenter);
+                float xCenter = xStart + xChunk * chunkWidth;
+                float yCenter = yStart - yChunk * chunkHeight;
+                gameObject.transform.position = new Vector3(xCenter, renderHeight, yCenter);
                 mapCamera.Render();
                 while (!chunkReady)
                 {
@@ -97,7 +97,7 @@ public class MapToFileRenderer : MonoBehaviour
                     yield return new WaitForSeconds(0.0f);
                 }
                 currentChunk += 1;
-                if (displayRenderStatus) Debug.Log("Map To File Rendering is " + (100.0f * ((float)currentChunk / (float)chunksToRender)) + "% done.");
+                if (displayRenderStatus) Debug.Log("Map To File Rendering is " + (100.0f * ((float)currentChunk / chunksToRender)) + "% done.");
 
             }
         }

@@ -28,7 +28,7 @@ public class MinimapDynamicIcon : MonoBehaviour
             {
                 minimap.MainIcon = transform;
             }
-            icon = (RectTransform)Instantiate(iconPrefab);
+            icon = Instantiate(iconPrefab);
             icon.name = gameObject.name + " MinimapIcon";
             icon.SetParent(minimap.minimapPanel, false);
         }

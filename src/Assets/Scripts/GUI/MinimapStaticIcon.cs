@@ -20,7 +20,7 @@ public class MinimapStaticIcon : MonoBehaviour
                     return;
                 }
             }
-            icon = (RectTransform)Instantiate(iconPrefab);
+            icon = Instantiate(iconPrefab);
             icon.name = gameObject.name + " MinimapIcon";
             icon.SetParent(minimap.minimapPanel, false);
             OnRatioUpdate();

@@ -8,11 +8,11 @@ public class SimpleCashTextUpdater : MonoBehaviour
     public Text cashText;
 
 
-    int tousandsINT;
+    int thousandsINT;
     int restINT;
 
     string rest = "000";
-    string tousands = "0.";
+    string thousands = "0.";
     void OnEnable()
     {
         if (gs == null)
@@ -31,9 +31,9 @@ public class SimpleCashTextUpdater : MonoBehaviour
     {
         if (value > 999)
         {
-            tousandsINT = Mathf.RoundToInt(value / 1000);
-            tousands = tousandsINT.ToString("#,0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "." }) + ".";
-            restINT = value - (tousandsINT * 1000);
+            thousandsINT = Mathf.RoundToInt(value / 1000);
+            thousands = thousandsINT.ToString("#,0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "." }) + ".";
+            restINT = value - (thousandsINT * 1000);
             if (restINT > 99)
             {
                 rest = "" + restINT;
@@ -49,10 +49,10 @@ public class SimpleCashTextUpdater : MonoBehaviour
         }
         else
         {
-            tousands = "";
+            thousands = "";
             restINT = value;
             rest = "" + restINT;
         }
-        cashText.text = tousands + rest;
+        cashText.text = thousands + rest;
     }
 }

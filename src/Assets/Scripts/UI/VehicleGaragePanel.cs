@@ -86,7 +86,7 @@ public class VehicleGaragePanel : MonoBehaviour
 		int it = 0;
 		foreach(GameVehicle v in vc.vehicles)
 		{
-			vgb = Instantiate(vehicleButtonPrefab) as VehicleGarageButton;
+			vgb = Instantiate(vehicleButtonPrefab);
 			vgb.SetVehicle(v);
 			buttons[it] = vgb;
 			AddToContents(vgb.transform);

@@ -36,7 +36,7 @@ public class VehicleSelectionPanel : MonoBehaviour
 	{
 		if(selectedVehicle != null)
 		{
-			Vehicle pVehicle = Instantiate (selectedVehicle) as Vehicle;
+			Vehicle pVehicle = Instantiate (selectedVehicle);
 			VR_GameSystem.Inst.Player = pVehicle;
 		}
 	}

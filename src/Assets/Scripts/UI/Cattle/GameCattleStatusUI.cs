@@ -163,12 +163,10 @@ public class GameCattleStatusUI : MonoBehaviour
     [System.Serializable]
     struct StatusColor
     {
-        //var
         Color color;
         float value;
 
 
-        //func
         public StatusColor(Color _color, float _value)
         {
             color = _color;
