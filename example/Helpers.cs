@@ -49,7 +49,7 @@ namespace FarmGame.Host
 			Button("Deserialize", json.transform, "Deserialize", json.Deserialize);
 			Button("Remove", json.transform, "Remove", json.RemoveKey);
 			Button("QuickTest", json.transform, "Quick test", json.QuickTest);
-			Add<ArraySerializationTest>(panel).yay = new Array2D<GameObject>(2, 2);
+			Add<ArraySerializationTest>(panel).array = new Array2D<GameObject>(2, 2);
 			WylaczReklamy ads = Add<WylaczReklamy>(panel);
 			Button("AdsOff", panel.transform, "Ads off", ads.WylaczReklamyFunkcja);
 			OtworzStrone page = Add<OtworzStrone>(panel);

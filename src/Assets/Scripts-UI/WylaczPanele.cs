@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class WylaczPanele : MonoBehaviour {
 	public GameObject panelPola;public GameObject panelPastwiska;public GameObject panelSadu;
@@ -14,11 +15,11 @@ public class WylaczPanele : MonoBehaviour {
 
 	public void restartujPanele(){
 		panelPola.SetActive(false);panelPastwiska.SetActive(false);panelSadu.SetActive(false);
-		slider.GetComponent<UnityEngine.UI.Slider>().value = 0;sliderPlynu.GetComponent<UnityEngine.UI.Slider>().value = 0;
-		GameObject[] hej = GameObject.FindGameObjectsWithTag("Dynamic");
-		foreach(GameObject i in hej){
-			if(i.layer == 18){
-				Destroy(i);
+		slider.GetComponent<Slider>().value = 0;sliderPlynu.GetComponent<Slider>().value = 0;
+		GameObject[] obiektyDynamiczne = GameObject.FindGameObjectsWithTag(GameObjectTags.Dynamic);
+		foreach(GameObject obiekt in obiektyDynamiczne){
+			if(obiekt.layer == 18){
+				Destroy(obiekt);
 			}
 		}
 	}

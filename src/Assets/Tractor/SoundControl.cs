@@ -9,9 +9,9 @@ public class SoundControl : MonoBehaviour {
 		UpdateVolume();
 	}
 
-	public void Play(float volum = -1){
-		if(volum>=0){
-			volume=volum;
+	public void Play(float newVolume = -1){
+		if(newVolume>=0){
+			volume=newVolume;
 		}
 		if(volume<0.05){
 			volume=0;
@@ -20,9 +20,9 @@ public class SoundControl : MonoBehaviour {
 
 		audio.Play();
 	}
-	public void Volume(float volum = -1){
-		if(volum>=0){
-			volume=volum;
+	public void Volume(float newVolume = -1){
+		if(newVolume>=0){
+			volume=newVolume;
 			if(volume<0.05){
 				volume=0;
 			}

@@ -64,9 +64,9 @@ public class SoundManager : MonoBehaviour {
 		}
 	}
 	public void PlayPlayerWalkBeton(float volume){
-		int xx = 20;
+		int tries = 20;
 		int i = Random.Range(0,PlaywerBetonWalk.Length);
-		for(;xx>0;xx--){
+		for(;tries>0;tries--){
 			i = Random.Range(0,PlaywerBetonWalk.Length);
 			if(!PlaywerBetonWalk[i].audio.isPlaying){
 				break;
@@ -77,9 +77,9 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void PlayPlayerCameraMove(float volume){
-		int xx = 20;
+		int tries = 20;
 		int i = Random.Range(0,PlaywerCameraMove.Length);
-		for(;xx>0;xx--){
+		for(;tries>0;tries--){
 			i = Random.Range(0,PlaywerCameraMove.Length);
 			if(!PlaywerCameraMove[i].isPlaying){
 				break;

@@ -2,5 +2,5 @@ using UnityEngine;
 
 public class ArraySerializationTest : MonoBehaviour
 {
-    public Array2D<GameObject> yay;
+    public Array2D<GameObject> array;
 }

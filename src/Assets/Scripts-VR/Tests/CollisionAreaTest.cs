@@ -44,8 +44,6 @@ public class CollisionAreaTest : MonoBehaviour
         Vector3 parentPos = GetComponent<Transform>().position;
         Vector3 collCenter = collider.center;
         Vector3 collSize = collider.size;
-        areaStartPos = new Vector3(0.0f, 0.0f, 0.0f);
-
         areaStartPos = parentPos + collCenter - collSize * 0.5f;
         areaEndPos = parentPos + collCenter + collSize * 0.5f;
     }

@@ -202,8 +202,6 @@ public class TreeArea : MonoBehaviour
     public void ReloadSpots()
     {
         Transform parent = this.GetComponent<Transform>();
-        
-        int index = 0;
 
         List<TreeSpot> list = new List<TreeSpot>();
         foreach(Transform child in parent)
@@ -211,7 +209,6 @@ public class TreeArea : MonoBehaviour
             TreeSpot spot = child.GetComponent<TreeSpot>();
             if(spot != null)
             {
-                index++;
                 list.Add(spot);
             }
         }
@@ -313,7 +310,7 @@ public class TreeArea : MonoBehaviour
 
         if(spot.plantUI == null)
         {
-            spot.plantUI = (TreeSpotPlantUI)TreeSpotPlantUI.Instantiate(plantUIPrefab);
+            spot.plantUI = Instantiate(plantUIPrefab);
             spot.plantUI.transform.SetParent(spot.transform, false);
             spot.plantUI.treeSpot = spot;
             spot.plantUI.treeArea = this;
@@ -352,7 +349,7 @@ public class TreeArea : MonoBehaviour
     }
     public void ForcePlantTree(TreeSpot spot)
     {
-        spot.Tree = (GameTree)GameTree.Instantiate(gameTreePrefab, spot.transform.position, Quaternion.identity);
+        spot.Tree = Instantiate(gameTreePrefab, spot.transform.position, Quaternion.identity);
 
 
         if (treeContents.treePlantSound != null)
@@ -362,7 +359,7 @@ public class TreeArea : MonoBehaviour
 
         if(treeContents.treePlantParticlePrefab != null)
         {
-            GameObject particleObj = (GameObject)GameObject.Instantiate(treeContents.treePlantParticlePrefab);
+            GameObject particleObj = Instantiate(treeContents.treePlantParticlePrefab);
             particleObj.transform.position = spot.transform.position;
             particleObj.transform.parent = spot.transform;
         }
@@ -381,7 +378,7 @@ public class TreeArea : MonoBehaviour
         if(carrier == null) { return; }
         if(!carrier.Contains(DynamicObject.DynamicObjectType.DOT_SEEDLING)) { return; }
 
-        spot.Tree = (GameTree)GameTree.Instantiate(gameTreePrefab, spot.transform.position, Quaternion.identity);
+        spot.Tree = Instantiate(gameTreePrefab, spot.transform.position, Quaternion.identity);
 
         if (treeContents.treePlantSound != null)
         {
@@ -390,7 +387,7 @@ public class TreeArea : MonoBehaviour
 
         if (treeContents.treePlantParticlePrefab != null)
         {
-            GameObject particleObj = (GameObject)GameObject.Instantiate(treeContents.treePlantParticlePrefab);
+            GameObject particleObj = Instantiate(treeContents.treePlantParticlePrefab);
             particleObj.transform.position = spot.transform.position;
             particleObj.transform.parent = spot.transform;
         }
@@ -438,7 +435,7 @@ public class TreeArea : MonoBehaviour
 
     private void CreateGameTreeStatusUIForTree(GameTree tree)
     {
-        GameTreeStatusUI statusUI = (GameTreeStatusUI)GameTreeStatusUI.Instantiate(gs.GC.treeContents.treeStatusUIPrefab);
+        GameTreeStatusUI statusUI = Instantiate(gs.GC.treeContents.treeStatusUIPrefab);
         statusUI.Tree = tree;
         statusUI.cameraFacer.target = tree.transform;
 

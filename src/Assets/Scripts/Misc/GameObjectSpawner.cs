@@ -18,11 +18,11 @@ public class GameObjectSpawner : MonoBehaviour
 
         if(target != null)
         {
-            spawnedObject = Instantiate(prefab, target.transform.position, target.transform.rotation) as GameObject;
+            spawnedObject = Instantiate(prefab, target.transform.position, target.transform.rotation);
         }
         else
         {
-            spawnedObject = Instantiate(prefab, transform.position, transform.rotation) as GameObject;
+            spawnedObject = Instantiate(prefab, transform.position, transform.rotation);
         }
 
         spawnedObject.transform.parent = VR_GameSystem.Inst.levelLoader.CurrentLevel.transform;

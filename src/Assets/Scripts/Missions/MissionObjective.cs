@@ -123,7 +123,7 @@ public class MissionObjective
             RemoveObjectiveProxy();
         }
 
-        currentObjectiveProxy = (MissionObjectiveProxy)MonoBehaviour.Instantiate(objectiveProxyPrefab);
+        currentObjectiveProxy = MonoBehaviour.Instantiate(objectiveProxyPrefab);
         currentObjectiveProxy.transform.parent = VR_GameSystem.Inst.levelLoader.CurrentLevel.transform;
         currentObjectiveProxy.objective = this;
         currentObjectiveProxy.EnableProxy(true);

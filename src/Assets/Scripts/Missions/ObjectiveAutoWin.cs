@@ -3,9 +3,9 @@ using UnityEngine.Events;
 
 public class ObjectiveAutoWin : MonoBehaviour
 {
-#pragma warnings disable
+#pragma warning disable
     public MissionObjectiveProxy mop;
-#pragma warnings restore
+#pragma warning restore
 
     VR_GameSystem gs;
 

@@ -31,7 +31,7 @@ public class ObjectiveDynamicObjectSpawner : MonoBehaviour
         Transform cl = VR_GameSystem.Inst.levelLoader.CurrentLevel.transform;
         for (int i = 0; i < places.Length; i++)
         {
-            DynamicObject obj = Instantiate(objectPrefab, places[i].pos, Quaternion.Euler(places[i].rot)) as DynamicObject;
+            DynamicObject obj = Instantiate(objectPrefab, places[i].pos, Quaternion.Euler(places[i].rot));
             obj.gameObject.transform.parent = cl;
 
             if(OnObjectSpawn != null)

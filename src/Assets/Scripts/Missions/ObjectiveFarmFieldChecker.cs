@@ -16,9 +16,9 @@ public class ObjectiveFarmFieldChecker : MonoBehaviour
         OFFC_CROPS
     }
 
-#pragma warnings disable
+#pragma warning disable
     public MissionObjectiveProxy mop;
-#pragma warnings restore
+#pragma warning restore
 
     VR_GameSystem gs;
 

@@ -23,7 +23,7 @@ public class ObjectiveGameObjectSpawner : MonoBehaviour
 
 		for (int i = 0; i < places.Length; i++) 
 		{
-			GameObject go =  Instantiate(objectPrefab, places [i].pos, Quaternion.Euler(places[i].rot)) as GameObject;
+			GameObject go =  Instantiate(objectPrefab, places [i].pos, Quaternion.Euler(places[i].rot));
 			go.transform.parent = parentLvl;
 			OnObjectSpawn.SafeInvoke(go);
 		}
