@@ -58,8 +58,7 @@ public class VehicleGoodsUser : MonoBehaviour {
                 OnTriggerOn.SafeInvoke(this);
             if (!trigger) 
                 OnTriggerOff.SafeInvoke(this);
-            
-            ;}
+            }
     }
 
     public float Amount
@@ -101,7 +100,7 @@ public class VehicleGoodsUser : MonoBehaviour {
     public void OnEnable()
     {
         if (supportedTypes.Length == 0)
-            Debug.Log("[VehicleLiquidCarrier] Uh oh, the vehicle supports no types of liquid.");
+            Debug.Log("[VehicleGoodsUser] Uh oh, the vehicle supports no types of liquid.");
 
         switch (runType)
         {

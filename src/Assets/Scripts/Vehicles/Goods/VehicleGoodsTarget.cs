@@ -34,7 +34,7 @@ public class VehicleGoodsTarget : MonoBehaviour
     {
         if (supportedTypes.Length == 0)
         {
-            Debug.Log("[VehicleLiquidCarrier] Uh oh, the vehicle supports no types of liquid.");
+            Debug.Log("[VehicleGoodsTarget] Uh oh, the vehicle supports no types of liquid.");
         }
     }
 
