@@ -61,7 +61,7 @@ public class GameVehicle
 		}
 
 		//Spawn vehicle
-		spawnedVehicle = GameObject.Instantiate(vehiclePrefab, sa.target.transform.position, sa.target.transform.rotation) as Vehicle;
+		spawnedVehicle = GameObject.Instantiate(vehiclePrefab, sa.target.transform.position, sa.target.transform.rotation);
 
 		//Set parent
 		spawnedVehicle.transform.parent = owner.TargetVehicleParent;

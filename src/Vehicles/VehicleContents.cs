@@ -109,41 +109,41 @@ public class VehicleContents : MonoBehaviour
 			return;
 
 		//Create instance and add to list
-		VehicleAtGarageArea van = new VehicleAtGarageArea();
-		van.vehicle = info.vehicle;
-		van.spawnArea = info.spawnArea;
+		VehicleAtGarageArea vehicleAtArea = new VehicleAtGarageArea();
+		vehicleAtArea.vehicle = info.vehicle;
+		vehicleAtArea.spawnArea = info.spawnArea;
 
 		//Only do logic if the vehicle is not attached
 		if(gs.Player.attachmentSlot.Attached != null)
 		{
 			if(gs.Player.attachmentSlot.Attached.vehicle == info.vehicle)
 			{
-				vehiclesInGarageArea.Add(van);
+				vehiclesInGarageArea.Add(vehicleAtArea);
 				return;
 			}
 		}
 
-		van.ui = GameObject.Instantiate<VehicleGarageHiderUI>(garageUIPrefab);
-		vehiclesInGarageArea.Add(van);
+		vehicleAtArea.ui = GameObject.Instantiate<VehicleGarageHiderUI>(garageUIPrefab);
+		vehiclesInGarageArea.Add(vehicleAtArea);
 
 		//Initialize
-		van.ui.Init(info.spawnArea, info.vehicle);
+		vehicleAtArea.ui.Init(info.spawnArea, info.vehicle);
 	}
 		
 	public void OnVehicleLeaveGarageArea(VehicleGarageSpawnAreaEventInfo info)
 	{
 		//Try to find the associated data
-		VehicleAtGarageArea van = GetVehicleAtGarageArea(info.vehicle);
+		VehicleAtGarageArea vehicleAtArea = GetVehicleAtGarageArea(info.vehicle);
 
-		if(van != null)
+		if(vehicleAtArea != null)
 		{
 			//If found destroy UI and remove
-			vehiclesInGarageArea.Remove(van);
+			vehiclesInGarageArea.Remove(vehicleAtArea);
 
 			//ui could be null in case the player attached the vehicle whilst standing inside the appropriate
 			//vehicle garage area
-			if(van.ui != null)
-				van.ui.SafeDestroy();
+			if(vehicleAtArea.ui != null)
+				vehicleAtArea.ui.SafeDestroy();
 		}
 	}
 

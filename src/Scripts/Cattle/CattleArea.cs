@@ -200,8 +200,6 @@ public class CattleArea : MonoBehaviour
 	{
 		Transform parent = GetComponent<Transform>();
 
-		int cSpotCount = 0;
-
 		List<CattleSpot> spots = new List<CattleSpot>();
 
 		foreach(Transform child in parent)
@@ -210,8 +208,6 @@ public class CattleArea : MonoBehaviour
 
 			if(cSpot != null)
 			{
-				cSpotCount++;
-
 				spots.Add(cSpot);
 			}
 		}
@@ -331,7 +327,7 @@ public class CattleArea : MonoBehaviour
 		if(spot.plantUI == null)
 		{
 			//Create instance
-			spot.plantUI = Instantiate(plantUIPrefab) as CattleSpotPlantUI;
+			spot.plantUI = Instantiate(plantUIPrefab);
 
 			//Add it to the spot as a child and reset its transform
 			spot.plantUI.transform.SetParent(spot.transform, false);
@@ -380,7 +376,7 @@ public class CattleArea : MonoBehaviour
 			return;
 
 		//Place a cattle
-		spot.Cattle = Instantiate(gameCattlePrefab, spot.transform.position, Quaternion.identity) as GameCattle;
+		spot.Cattle = Instantiate(gameCattlePrefab, spot.transform.position, Quaternion.identity);
 
 		//Play the plant sound if available
 		if(cattleContents.cattlePlantSound != null)
@@ -447,7 +443,7 @@ public class CattleArea : MonoBehaviour
 
 	private void CreateGameCattleStatusUIForCattle(GameCattle cattle)
 	{
-		GameCattleStatusUI instance = Instantiate(gs.GC.cattleContents.cattleStatusUIPrefab) as GameCattleStatusUI;
+		GameCattleStatusUI instance = Instantiate(gs.GC.cattleContents.cattleStatusUIPrefab);
 
 		instance.Cattle = cattle;
 

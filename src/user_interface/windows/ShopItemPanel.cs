@@ -116,7 +116,7 @@ public class ShopItemPanel : MonoBehaviour
     public void Purchase()
     {
         ObjectCarrier carrier = owner.vehicle.objectCarrier;
-        DynamicObject newObject = Instantiate(objectPrefab) as DynamicObject;
+        DynamicObject newObject = Instantiate(objectPrefab);
         
         carrier.QuickLoad( newObject.ofp );
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GameOperator : MonoBehaviour
 {
-	private static ObjectCarrier _GetPlayerItemTarget(DynamicObject item)
+	private static ObjectCarrier GetPlayerItemTarget(DynamicObject item)
 	{
 		var attachment = VR_GameSystem.Inst.Player.attachmentSlot.Attached;
 
@@ -28,7 +28,7 @@ public class GameOperator : MonoBehaviour
 	/// <param name="item">Item.</param>
 	public static bool CanPlayerLoadItem(DynamicObject item)
 	{
-		var carrier = _GetPlayerItemTarget(item);
+		var carrier = GetPlayerItemTarget(item);
 
 		if(carrier == null)
 			return false;
@@ -57,7 +57,7 @@ public class GameOperator : MonoBehaviour
 	/// <param name="itemPrefab">Item prefab which will be instantiated</param>
 	public static bool SafePlayerLoadItem(DynamicObject itemPrefab)
 	{
-		var carrier = _GetPlayerItemTarget(itemPrefab);
+		var carrier = GetPlayerItemTarget(itemPrefab);
 		if(carrier == null)
 			return false;
 
@@ -79,7 +79,7 @@ public class GameOperator : MonoBehaviour
 	/// <param name="prefab">Prefab.</param>
 	public static DynamicObject SpawnItemOnWorld(DynamicObject prefab)
 	{
-		return Instantiate(prefab) as DynamicObject;
+		return Instantiate(prefab);
 	}
 
 
@@ -91,7 +91,7 @@ public class GameOperator : MonoBehaviour
 	/// <param name="prefab">Prefab.</param>
 	public static DynamicObject SpawnItemOnWorld(DynamicObject prefab, Transform target)
 	{
-		return Instantiate(prefab, target.position, target.rotation) as DynamicObject;
+		return Instantiate(prefab, target.position, target.rotation);
 	}
 
 	public static DynamicObject SpawnItemOnPlayer(DynamicObject prefab)

@@ -27,9 +27,9 @@ public class MillPanel : MonoBehaviour {
 		ObjectCarrier cr = GameOperator.GetObjectCarrier();
 		if(cr != null)
 		{
-			int itemamount =  cr.ItemAmount(DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
-			if(itemamount > 0)
-				costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) +  " " + (millCostPerUnit*itemamount) + "$";
+			int itemAmount =  cr.ItemAmount(DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
+			if(itemAmount > 0)
+				costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) +  " " + (millCostPerUnit*itemAmount) + "$";
 			else
 				costText.text = "-";
 		}
@@ -55,22 +55,22 @@ public class MillPanel : MonoBehaviour {
 			return;
 		}
 
-		int itemamount =  cr.ItemAmount(DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
+		int itemAmount =  cr.ItemAmount(DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
 
-		int cost = itemamount*millCostPerUnit;
+		int cost = itemAmount*millCostPerUnit;
 
-		if(gs.stats.Cash >= cost && itemamount > 0)
+		if(gs.stats.Cash >= cost && itemAmount > 0)
 		{
-			ObjectForPickup[] objforunload = cr.UnloadAll(DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
+			ObjectForPickup[] unloadedObjects = cr.UnloadAll(DynamicObject.DynamicObjectType.DOT_WHEAT_SEEDS);
 
-			foreach(ObjectForPickup ofp in objforunload)
+			foreach(ObjectForPickup ofp in unloadedObjects)
 			{
 				Destroy(ofp.gameObject);
 			}
-			DynamicObject flaki = gs.GC.shed.GetItemPrefab(DynamicObject.DynamicObjectType.DOT_FLOUR);
-			for(int i = 0; i < itemamount; i++)
+			DynamicObject flourPrefab = gs.GC.shed.GetItemPrefab(DynamicObject.DynamicObjectType.DOT_FLOUR);
+			for(int i = 0; i < itemAmount; i++)
 			{
-				DynamicObject flour = Instantiate(flaki) as DynamicObject;
+				DynamicObject flour = Instantiate(flourPrefab);
 				cr.QuickLoad(flour.ofp);
 			}
 			gs.stats.Cash -= cost;

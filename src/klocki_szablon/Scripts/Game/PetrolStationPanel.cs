@@ -25,8 +25,8 @@ public class PetrolStationPanel : MonoBehaviour {
 	{
 		if(gs == null)
 			gs = VR_GameSystem.Inst;
-		int refuelamount = (int)(gs.stats.MaxFuel - gs.stats.Fuel);
-		costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) + " " + (refuelCostPerUnit*refuelamount) + "$";
+		int refuelAmount = (int)(gs.stats.MaxFuel - gs.stats.Fuel);
+		costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) + " " + (refuelCostPerUnit*refuelAmount) + "$";
 		refuelButton.onClick.AddListener(Refuel);
 	}
 
@@ -40,14 +40,14 @@ public class PetrolStationPanel : MonoBehaviour {
 	/// </summary>
 	public void Refuel()
 	{
-		int refuelamount = (int)(gs.stats.MaxFuel - gs.stats.Fuel);
+		int refuelAmount = (int)(gs.stats.MaxFuel - gs.stats.Fuel);
 
-		int cost = refuelamount*refuelCostPerUnit;
+		int cost = refuelAmount*refuelCostPerUnit;
 
-		if(gs.stats.Cash >= cost && refuelamount > 0)
+		if(gs.stats.Cash >= cost && refuelAmount > 0)
 		{
 			gs.stats.Fuel = gs.stats.MaxFuel;
-			gs.stats.Cash -= (cost);
+			gs.stats.Cash -= cost;
 			gs.Audio.Play(refuelSound);
 			costText.text = (languageSystem.GetComponent<CSVReader>().grid[languageSystem.GetComponent<Language>().languageCode, 107]) + " 0$";
 		}

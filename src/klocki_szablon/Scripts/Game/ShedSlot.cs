@@ -144,7 +144,7 @@ public class ShedSlot
 			if(!GameOperator.CanPlayerLoadItem(objectPrefab))
 				return false;
 			Debug.Log("czy mozna ladowac = " + GameOperator.CanPlayerLoadItem(objectPrefab));
-			var dobj = UnityEngine.Object.Instantiate(objectPrefab) as DynamicObject;
+			var dobj = UnityEngine.Object.Instantiate(objectPrefab);
 			carrier.QuickLoad(dobj.ofp);
 
 			return true;
@@ -163,7 +163,7 @@ public class ShedSlot
 			if(!GameOperator.CanPlayerLoadItem(objectPrefab))
 				return false;
 			Debug.Log("czy mozna ladowac = " + GameOperator.CanPlayerLoadItem(objectPrefab));
-			var dobj = UnityEngine.Object.Instantiate(objectPrefab) as DynamicObject;
+			var dobj = UnityEngine.Object.Instantiate(objectPrefab);
 			carrier.QuickLoad(dobj.ofp);
 			Amount = amount - 1;
 			if(OnObjectRemove != null)

@@ -13,7 +13,7 @@ public class VR_UIEventSystem:MonoBehaviour{
 	public void OnVehicleAttach(AttachmentEventInfo aei){
 		
 		var go = aei.slot.gameObject;
-		var message = (TextMessageUI)Object.Instantiate(attachmentEventUIPrefab,go.transform.position,Quaternion.identity);
+		var message = Object.Instantiate(attachmentEventUIPrefab,go.transform.position,Quaternion.identity);
 		message.transform.SetParent(go.transform);
 		message.text.text = aei.attachment.vehicle.vehicleName;
 

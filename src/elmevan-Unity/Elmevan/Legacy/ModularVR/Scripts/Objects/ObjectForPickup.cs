@@ -81,7 +81,7 @@ public class ObjectForPickup : MonoBehaviour {
 
 	public void ShowUI( ObjectCarrier c){
 		if (loaderUI == null) {
-			loaderUI = Instantiate (loaderUIPrefab) as ObjectSlotLoader;
+			loaderUI = Instantiate (loaderUIPrefab);
 			loaderUI.SetCarrier(c);
 			loaderUI.SetObject(this);
 			loaderUI.transform.SetParent (transform, false);
