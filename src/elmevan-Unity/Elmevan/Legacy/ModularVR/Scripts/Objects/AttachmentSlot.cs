@@ -34,7 +34,7 @@ public class AttachmentSlot : MonoBehaviour
 	{
 		if(hookJointPrefab == null)
 		{
-			Debug.LogError("[VehicleHook]: There's no hookJointPrefab set up! It is required for the script to work.");
+			Debug.LogError("[AttachmentSlot]: There's no hookJointPrefab set up! It is required for the script to work.");
 		}
 		if(connectSound == null)
 		{
