@@ -26,9 +26,9 @@ public class TriggerObjectLoader : MonoBehaviour
 
     public void OnCarrierFull()
     {
-        foreach(var object_ in objects)
+        foreach(var obj in objects)
         {
-            object_.HideUI();
+            obj.HideUI();
         }
         objects.Clear();
     }
